@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class AlphaAnimatorScript : MonoBehaviour
+{
+    private tk2dSprite baseSprite;
+
+    private float step;
+
+    public AlphaAnimatorScript()
+    {
+    }
+
+    private void Start()
+    {
+        this.baseSprite = (base.transform as Transform).GetComponent<tk2dSprite>();
+    }
+
+    private void Update()
+    {
+    }
+}

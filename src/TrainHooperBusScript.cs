@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class TrainHooperBusScript : EnemyCollisionScript
+{
+    public int unlockLevel = 15;
+
+    public int cashGained = 650;
+
+    public TrainHooperBusScript()
+    {
+    }
+
+    public override void setEnemyStats()
+    {
+        EnemyBO component = base.GetComponent<EnemyBO>();
+        component.setEnemyMaxHealth(100);
+        component.setEnemyCurrentHealth(20);
+        base.GetComponent<MoveAnimationHandler>().StartMoveAnimation();
+    }
+}

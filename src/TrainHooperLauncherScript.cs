@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class TrainHooperLauncherScript : EnemyCollisionScript
+{
+    public int unlockLevel = 13;
+
+    public int cashGained = 650;
+
+    private int[] TRAIN_HOOPER_HEALTH_UPGRADE = new int[] { 0, 0, 0, 0, 0, 0, 0, 0, 0, 500, 500, 500, 500, 500, 500, 500, 500, 500, 600, 650, 700, 750, 750, 750, 750, 760, 780, 780, 800, 800 };
+
+    public TrainHooperLauncherScript()
+    {
+    }
+
+    public override void setEnemyStats()
+    {
+        EnemyBO component = base.GetComponent<EnemyBO>();
+        int cURRENTLEVEL = Constant.CURRENT_LEVEL;
+        component.setEnemyMaxHealth(this.TRAIN_HOOPER_HEALTH_UPGRADE[cURRENTLEVEL]);
+        component.setEnemyCurrentHealth(this.TRAIN_HOOPER_HEALTH_UPGRADE[cURRENTLEVEL]);
+        base.GetComponent<CarMoveAnimationHandler>().StartMoveAnimation();
+    }
+}
