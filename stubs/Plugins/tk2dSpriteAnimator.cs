@@ -1,0 +1,100 @@
+// Replacement for the 2D Toolkit sprite animator (tk2dSpriteAnimator, tk2dSpriteAnimationClip,
+// tk2dSpriteAnimationFrame), written from the game's calls: it plays a named clip from Clips (set by the host) on
+// scaled time, raises AnimationEventTriggered for frames carrying an eventInfo and AnimationCompleted at the end
+// of a clip that does not loop. Nothing is drawn.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+[Serializable]
+public class tk2dSpriteAnimationFrame
+{
+	public string eventInfo = "";
+}
+
+[Serializable]
+public class tk2dSpriteAnimationClip
+{
+	public enum WrapMode { Loop, Once }
+
+	public string name;
+	public float fps = 30f;
+	public tk2dSpriteAnimationFrame[] frames = new tk2dSpriteAnimationFrame[0];
+	public WrapMode wrapMode = WrapMode.Once;
+
+	public tk2dSpriteAnimationFrame GetFrame(int frame)
+	{
+		return frames[frame];
+	}
+}
+
+public class tk2dSpriteAnimator : MonoBehaviour
+{
+	public List<tk2dSpriteAnimationClip> Clips = new List<tk2dSpriteAnimationClip>();
+	public Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip> AnimationCompleted;
+	public Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip, int> AnimationEventTriggered;
+
+	tk2dSpriteAnimationClip current;
+	float clipTime;
+	int lastFrame = -1; // frames counted from the start, past the clip's length when looping
+	bool playing;
+
+	public bool Playing
+	{
+		get { return playing; }
+	}
+
+	public bool IsPlaying(string name)
+	{
+		return playing && current != null && current.name == name;
+	}
+
+	public void Play(string name)
+	{
+		tk2dSpriteAnimationClip clip = Clips.Find(c => c.name == name);
+		if (clip == null)
+			clip = new tk2dSpriteAnimationClip { name = name, frames = new[] { new tk2dSpriteAnimationFrame() } };
+		Begin(clip, 0f);
+	}
+
+	public void PlayFrom(float clipStartTime)
+	{
+		tk2dSpriteAnimationClip clip = current ?? (Clips.Count > 0 ? Clips[0] : null);
+		if (clip != null)
+			Begin(clip, clipStartTime);
+	}
+
+	void Begin(tk2dSpriteAnimationClip clip, float time)
+	{
+		current = clip;
+		clipTime = time;
+		lastFrame = Mathf.FloorToInt(time * clip.fps) - 1;
+		playing = true;
+	}
+
+	void Update()
+	{
+		if (!playing)
+			return;
+		tk2dSpriteAnimationClip clip = current;
+		int count = clip.frames.Length;
+		clipTime += Time.deltaTime;
+		int frame = Mathf.FloorToInt(clipTime * clip.fps);
+		bool ended = clip.wrapMode != tk2dSpriteAnimationClip.WrapMode.Loop && frame >= count;
+		if (ended)
+			frame = count - 1;
+		while (lastFrame < frame && playing && current == clip)
+		{
+			lastFrame++;
+			int index = count > 0 ? lastFrame % count : 0;
+			if (count > 0 && !string.IsNullOrEmpty(clip.frames[index].eventInfo) && AnimationEventTriggered != null)
+				AnimationEventTriggered(this, clip, index);
+		}
+		if (ended && playing && current == clip)
+		{
+			playing = false;
+			if (AnimationCompleted != null)
+				AnimationCompleted(this, clip);
+		}
+	}
+}
