@@ -186,6 +186,7 @@ public class EnemyCollisionScript : MonoBehaviour
             {
                 this.gameObject.transform.GetComponent<RotationKillAnim>().enabled = true;
             }
+            if (onTankDestroyed != null) onTankDestroyed(gameObject.name);
         }
         
         // Also runs on non-lethal hits; once the counter is at or below zero, each later hit

@@ -118,6 +118,7 @@ public class PlayerControlScript : TouchHandler
         while(true)
         {
             fireScript.Fire();
+            FireBullet();
             // The interval is read again on every shot, so a change to the fire rate applies from
             // the next shot on.
             yield return new WaitForSeconds(Constant.fireRate());
