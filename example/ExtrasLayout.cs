@@ -4,9 +4,11 @@ using UnityEngine;
 /// What a level scene holds besides the core play of LevelLayout.cs: ambient motion in every level; from level 2
 /// of each episode on, the level hazards and, switched off, the other controls and the older spawner.
 /// The enemies keep below y 380 and right of x 260 (LevelLayout), so the hazards lie where they are not: a row
-/// along the top (y 387-417, under the HUD buttons) and a corner above the train (x 20-330, y 285-370). From the
-/// turret (190,190) every hazard is in a clear straight line; a press on a hazard aims the turret at it, except the
-/// door button (tag Button: a press there does not aim), which is aimed at through the point (115,245).
+/// along the top (y 390-414, under the HUD buttons) and, left of the turret, the door button, the doors and the
+/// lever, low enough that a shot at them leaves the screen on the left without crossing the row. From the turret
+/// (190,190) each target is in a clear straight line (only the shot at "PropRight" meets the wooden box first); a
+/// press on a hazard aims the turret at it, except on the door button (tag Button: a press there does not aim),
+/// which is aimed at through the point (115,245).
 /// </summary>
 public static partial class Layouts
 {
@@ -65,17 +67,16 @@ public static partial class Layouts
 		box.AddComponent<AudioSource>();
 		box.AddComponent<WoodenBoxScript>();
 
-		Prop<PropObjectRotationLeftToRight>("PropRight", hazards, 770, HazardRowY);
-		// The other prop that drifts right is in the corner above the train, right of the lever.
-		GameObject bobRight = Build.Obj("PropBobRightRoot", hazards, 0, 320);
-		Prop<PropObjectRotationVertically>("PropBobRight", bobRight, 320, 10);
+		Prop<PropObjectRotationLeftToRight>("PropRight", hazards, 760, HazardRowY);
+		GameObject bobRight = Build.Obj("PropBobRightRoot", hazards, 0, 386);
+		Prop<PropObjectRotationVertically>("PropBobRight", bobRight, 785, 8);
 	}
 
 	/// <summary>A wall piece of the top row: tagged box with a sprite.</summary>
 	static GameObject Wall(string name, GameObject parent, float x, string tag, float w)
 	{
 		GameObject go = Build.Obj(name, parent, x, HazardRowY, 0, tag);
-		Build.Box(go, w, 30);
+		Build.Box(go, w, 24);
 		go.AddComponent<tk2dSprite>();
 		return go;
 	}
@@ -93,10 +94,10 @@ public static partial class Layouts
 	static void Barrel(GameObject parent, float x, float y)
 	{
 		GameObject barrel = Build.Obj("Barrel", parent, x, y, 0, "Barrel");
-		Build.Box(barrel, 30, 30);
+		Build.Box(barrel, 30, 24);
 		barrel.AddComponent<tk2dSprite>();
 		barrel.AddComponent<AudioSource>();
-		GameObject blast = Build.Obj("BlastAnim", barrel, 0, 0, -1);
+		GameObject blast = Build.Obj("BarrelBlast", barrel, 0, 0, -1);
 		tk2dSpriteAnimator anim = blast.AddComponent<tk2dSpriteAnimator>();
 		tk2dSpriteAnimationFrame[] frames = new tk2dSpriteAnimationFrame[6];
 		for (int i = 0; i < frames.Length; i++)
@@ -111,20 +112,20 @@ public static partial class Layouts
 	}
 
 	/// <summary>
-	/// Above the train: the door button, whose hit toggles both doors (they slide 20 apart and back), and the lever,
-	/// whose hit lifts the platform 67 up and back down (LevelObjectRotation; the platform has no box, so it blocks
-	/// nothing on its way).
+	/// Left of the turret: the door button, whose hit toggles both doors (they slide 15 apart and back; a shot passes a
+	/// door), and the lever, whose hit lifts the platform 67 up and back down (LevelObjectRotation; the platform has no
+	/// box, so it blocks nothing on its way).
 	/// </summary>
 	static void DoorsAndLever(GameObject hazards)
 	{
-		DoorScript left = Door(hazards, "door_left", 95, Constant.DoorMovement.Left);
-		DoorScript right = Door(hazards, "door_right", 125, Constant.DoorMovement.Right);
+		DoorScript left = Door(hazards, "door_left", 20, Constant.DoorMovement.Left);
+		DoorScript right = Door(hazards, "door_right", 50, Constant.DoorMovement.Right);
 		GameObject button = Build.Obj("DoorButton", hazards, 40, 300, 0, "Button");
 		Build.Box(button, 30, 30);
 		button.AddComponent<tk2dSprite>();
 		Build.Add<DoorButtonScript>(button, "Door1", left, "Door2", right);
 
-		GameObject lever = Build.Obj("Lever", hazards, 250, 300);
+		GameObject lever = Build.Obj("Lever", hazards, 50, 240);
 		Build.Box(lever, 30, 30);
 		lever.AddComponent<tk2dSprite>();
 		lever.AddComponent<OnCollisionWithLever>();
@@ -138,18 +139,17 @@ public static partial class Layouts
 		GameObject door = Build.Obj(name, parent, x, 350, 0, "ButtonWallDoor");
 		Build.Box(door, 20, 40);
 		door.AddComponent<tk2dSprite>();
-		return Build.Add<DoorScript>(door, "DoorMovement", side, "DOOR_OPEN_CLOSE_DISTANCE", 20f);
+		return Build.Add<DoorScript>(door, "DoorMovement", side, "DOOR_OPEN_CLOSE_DISTANCE", 15f);
 	}
 
 	// ---- Job 17: other controls and the older spawner ----
 
 	/// <summary>
 	/// Not part of a level's play, so each is built switched off (from level 2 on) and starts only when a test or host
-	/// activates it (find it among Host.SceneObjects by name):
-	/// "HeroTankControls" the single-press gun (HeroTankScript, "HeroTank" at (100,250)) and its fire button
-	/// ("FireButton" at (40,220)); "WaterHose" the drag with water spray at (120,220); "OldEnemySpawner" the older
-	/// spawner (its units have no box and no enemy tag, so they neither count nor hurt); "SceneSwitcher", which on
-	/// start loads the current level again.
+	/// activates it (find it among Host.SceneObjects by name): "HeroTankControls", the single-press gun ("HeroTank"
+	/// at (100,250), HeroTankScript) and its fire button ("FireButton" at (770,25), in front of the enemies);
+	/// "WaterHose", the drag with water spray, at (120,220); "OldEnemySpawner", the older spawner (its units have no
+	/// box and no enemy tag, so they neither count nor hurt); "SceneSwitcher", which on start loads this level again.
 	/// </summary>
 	static void OtherControls(GameObject gameRoot)
 	{
@@ -158,7 +158,7 @@ public static partial class Layouts
 		Build.Obj("muzzle", tank, 40, 0);
 		Build.Add<HeroTankScript>(tank, "cam", GameObject.Find("tk2dCamera"), "BulletPrefab", TankBulletPrefab(), "BULLETSPEED", 800f,
 			"textStyle", new GUIStyle());
-		GameObject fire = Build.Obj("FireButton", controls, 40, 220, -60, "FireButton");
+		GameObject fire = Build.Obj("FireButton", controls, 770, 25, -90, "FireButton");
 		Build.Box(fire, 40, 30, true);
 		controls.SetActive(false);
 
@@ -199,18 +199,11 @@ public static partial class Layouts
 			"considerX", MoveAnimationHandler.ConsiderX.Yes, "movVector", new Vector3(-0.3f, 0, 0), "totalTime", 8f,
 			"gameObjsToMov", new GameObject[0], "easeType", iTween.EaseType.linear);
 
-		// A car fires its "xfire" shot (reset to "yfire"); without a box the shot passes the train.
+		// The glider run shares the cars' array and overwrites each slot at once, so the car run moves and sets up the
+		// gliders (CarMoveAnimationHandler, EnemyBO) and the cars stay where they appear, off the right edge.
 		GameObject car = Host.Prefab("OldCar");
-		Build.Add<EnemyBO>(car, "type", Constant.EnemyType.CAR);
 		car.AddComponent<tk2dSprite>();
-		Build.Obj("xfire", car, -60, 5).SetActive(false);
-		Build.Obj("yfire", car, -60, 5);
-		Build.Add<CarMoveAnimationHandler>(car, "animType", CarMoveAnimationHandler.AnimationType.MoveBy,
-			"considerX", CarMoveAnimationHandler.ConsiderX.Yes, "movVector", new Vector3(-0.45f, 0, 0), "totalTime", 8f,
-			"gameObjsToMov", new GameObject[0], "easeType", iTween.EaseType.linear,
-			"playType", CarMoveAnimationHandler.PlayType.Custom);
 
-		// The glider run shares the cars' array, so the car run starts the gliders' move (CarMoveAnimationHandler).
 		GameObject glider = Host.Prefab("OldGlider");
 		Build.Add<EnemyBO>(glider, "type", Constant.EnemyType.HANGGLINDER);
 		glider.AddComponent<tk2dSprite>();

@@ -221,7 +221,8 @@ public static partial class Layouts
 		go.AddComponent<Rigidbody>();
 		go.AddComponent<tk2dSprite>();
 		go.AddComponent<Renderer>();
-		return Build.Add<Bullet>(go, "BulletColor", Color.white);
+		// The level's bullet is of the weapon chosen in the store (a cluster shot splits on its own code).
+		return Build.Add<Bullet>(go, "BulletColor", Color.white, "BulletType", Constant.CurrentBulletType);
 	}
 
 	/// <summary>

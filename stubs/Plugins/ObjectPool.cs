@@ -7,7 +7,8 @@ using UnityEngine;
 public static class ObjectPool
 {
 	static readonly Dictionary<Component, List<Component>> recycled = new Dictionary<Component, List<Component>>();
-	static readonly Dictionary<Component, Component> prefabOf = new Dictionary<Component, Component>();
+	// Keyed by the spawned object, so it can be recycled through any of its components.
+	static readonly Dictionary<GameObject, KeyValuePair<Component, Component>> spawned = new Dictionary<GameObject, KeyValuePair<Component, Component>>();
 
 	public static void CreatePool<T>(T prefab) where T : Component
 	{
@@ -41,7 +42,7 @@ public static class ObjectPool
 		else
 		{
 			obj = (T)Object.Instantiate(prefab, position, rotation);
-			prefabOf[obj] = prefab;
+			spawned[obj.gameObject] = new KeyValuePair<Component, Component>(prefab, obj);
 		}
 		obj.gameObject.SetActive(true);
 		return obj;
@@ -49,16 +50,16 @@ public static class ObjectPool
 
 	public static void Recycle<T>(T obj) where T : Component
 	{
-		Component prefab;
-		if (!prefabOf.TryGetValue(obj, out prefab))
+		KeyValuePair<Component, Component> entry;
+		if (!spawned.TryGetValue(obj.gameObject, out entry))
 		{
 			Object.Destroy(obj.gameObject);
 			return;
 		}
 		obj.gameObject.SetActive(false);
-		List<Component> list = recycled[prefab];
-		if (!list.Contains(obj))
-			list.Add(obj);
+		List<Component> list = recycled[entry.Key];
+		if (!list.Contains(entry.Value))
+			list.Add(entry.Value);
 	}
 }
 
