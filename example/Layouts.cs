@@ -44,6 +44,8 @@ public static partial class Layouts
 		Build.Add<PlayHavenCustomHandler>(Build.Obj("PlayHavenCustomHandler"));
 		Build.Add<TapJoyScript>(Build.Obj("GOTapJoy"));
 		Build.Add<StoreKitManager>(Build.Obj("StoreKitManager"));
+		// The main menu is loaded on top of the splash, so this handler takes the store's callbacks there.
+		Build.Add<InAppHandler>(Build.Obj("InAppHandler"));
 	}
 
 	// ---- MainMenu: MainMenuScript on "MainMenu", SelectEpisode on "EpisodeMenu" ----
