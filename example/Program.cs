@@ -50,6 +50,8 @@ public static class Program
 				return true;
 			}
 			go.SendMessage(w[2]);
+			// A level it asks for is loaded at the end of this frame and starts in the next.
+			Host.Step();
 			Host.Step();
 		}
 		else if ((w[0] == "press" || w[0] == "move") && w.Length == 3 && Number(w[1], out x) && Number(w[2], out y))

@@ -60,13 +60,17 @@ static class Play
 		Constant.CURRENT_EPISODE = episode;
 		Constant.CURRENT_LEVEL = level;
 		Application.LoadLevel("ep" + episode + "lvl" + level);
+		// Loaded at the end of this frame; its objects start in the next.
+		Host.Step();
 		Host.Step();
 	}
 
-	/// <summary>What a scene button does: its message to the object that handles it, then a frame.</summary>
+	/// <summary>What a scene button does: its message to the object that handles it, then two frames (a level it
+	/// asks for is loaded at the end of the first and starts in the second).</summary>
 	public static void Tap(string obj, string message)
 	{
 		GameObject.Find(obj).SendMessage(message);
+		Host.Step();
 		Host.Step();
 	}
 

@@ -361,10 +361,10 @@ namespace UnityEngine
         }
 
         // ---------- levels ----------
+        /// <summary>As in Unity, a level asked for is loaded at the end of the (next) frame.</summary>
         internal static void RequestLoad(string name, bool additive)
         {
-            if (inStep) loadQueue.Add(new KeyValuePair<string, bool>(name, additive));
-            else LoadNow(name, additive);
+            loadQueue.Add(new KeyValuePair<string, bool>(name, additive));
         }
 
         internal static void LoadNow(string name, bool additive)
