@@ -353,6 +353,16 @@ public static partial class Layouts
 			"playType", CarMoveAnimationHandler.PlayType.Custom);
 	}
 
+	/// <summary>Firing by CarMoveAnimationHandler for the units that MoveAnimationHandler moves (setEnemyStats starts that
+	/// one): it starts itself, moves nothing on the way in, then sways and fires its projectile at the train.</summary>
+	static void Firer(GameObject go, float totalTime)
+	{
+		Build.Add<CarMoveAnimationHandler>(go, "animType", CarMoveAnimationHandler.AnimationType.None,
+			"considerX", CarMoveAnimationHandler.ConsiderX.Yes, "totalTime", totalTime,
+			"gameObjsToMov", new GameObject[0], "easeType", iTween.EaseType.linear,
+			"playType", CarMoveAnimationHandler.PlayType.OnStart);
+	}
+
 	/// <summary>Rides at the train; its soldier ("enemytostick") jumps on and is shot off (BikerKillerScript).</summary>
 	static BikeScript Bike()
 	{
@@ -426,7 +436,10 @@ public static partial class Layouts
 	{
 		Tank2Script tank = Enemy<Tank2Script>("Tank2", Constant.EnemyType.TANK02, 120, 70);
 		Blast(tank);
+		Part("tank_hopper", tank.gameObject, -70, 30);
+		Build.Obj("tank_hopper_pos", tank.gameObject, -70, 30);
 		Mover(tank.gameObject, -0.3f, 10);
+		Firer(tank.gameObject, 10);
 		return tank;
 	}
 
@@ -459,7 +472,10 @@ public static partial class Layouts
 	{
 		CannonBallLauncherScript cannon = Enemy<CannonBallLauncherScript>("CannonBallLauncher", Constant.EnemyType.CANNONBALLLAUNCHER, 120, 70);
 		Blast(cannon);
+		Part("hopper", cannon.gameObject, -70, 30);
+		Build.Obj("tank_hopper", cannon.gameObject, -70, 30);
 		Mover(cannon.gameObject, -0.3f, 10);
+		Firer(cannon.gameObject, 10);
 		return cannon;
 	}
 }
