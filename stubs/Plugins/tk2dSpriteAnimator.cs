@@ -44,10 +44,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
 		get { return playing; }
 	}
 
-	public bool IsPlaying(string name)
-	{
-		return playing && current != null && current.name == name;
-	}
 
 	public void Play(string name)
 	{

@@ -28,7 +28,6 @@ namespace UnityEngine
             set { if (this is Component c && !(c.m_gameObject is null)) c.m_gameObject.m_name = value; else m_name = value; }
         }
 
-        public int GetInstanceID() => instanceId;
 
         static bool IsNull(Object o) => o is null || o.m_destroyed;
         public static bool operator ==(Object x, Object y)
@@ -219,11 +218,6 @@ namespace UnityEngine
         public void CancelInvoke(string methodName)
         {
             foreach (Invocation i in Engine.invokes) if (ReferenceEquals(i.owner, this) && i.name == methodName) i.dead = true;
-        }
-        public bool IsInvoking(string methodName)
-        {
-            foreach (Invocation i in Engine.invokes) if (!i.dead && ReferenceEquals(i.owner, this) && i.name == methodName) return true;
-            return false;
         }
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);

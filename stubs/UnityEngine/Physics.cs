@@ -71,8 +71,6 @@ namespace UnityEngine
         [SerializeField] internal bool m_IsKinematic;
         public Vector3 velocity { get; set; }
         public Vector3 angularVelocity { get; set; }
-        public float mass { get => m_Mass; set => m_Mass = value; }
-        public bool isKinematic { get => m_IsKinematic; set => m_IsKinematic = value; }
 
         public void AddForce(Vector3 force, ForceMode mode)
         {
@@ -216,7 +214,6 @@ namespace UnityEngine
     {
         [SerializeField] internal float m_Far = 1000f;
         [SerializeField] internal bool m_Orthographic = true;
-        public float farClipPlane { get => m_Far; set => m_Far = value; }
         public float far { get => m_Far; set => m_Far = value; }
         public bool orthographic { get => m_Orthographic; set => m_Orthographic = value; }
 
@@ -233,7 +230,6 @@ namespace UnityEngine
 
         /// <summary>Screen pixel (x, y) and depth z from the camera to the world point.</summary>
         public Vector3 ScreenToWorldPoint(Vector3 position) => transform.position + position;
-        public Vector3 WorldToScreenPoint(Vector3 position) => position - transform.position;
         public Ray ScreenPointToRay(Vector3 position)
         {
             Vector3 p = transform.position;

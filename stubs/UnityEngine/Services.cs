@@ -15,8 +15,6 @@ namespace UnityEngine
         public static float time => (float)now;
         public static float timeScale { get => scale; set => scale = Math.Max(0f, value); }
         public static float timeSinceLevelLoad => (float)levelTime;
-        public static int frameCount => frames;
-        public static float realtimeSinceStartup => (float)real;
     }
 
     public static class Input
@@ -79,16 +77,13 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue) => ints.TryGetValue(key, out int v) ? v : defaultValue;
         public static void SetInt(string key, int value) => ints[key] = value;
         public static bool HasKey(string key) => ints.ContainsKey(key);
-        public static void DeleteKey(string key) => ints.Remove(key);
         public static void DeleteAll() => ints.Clear();
-        public static void Save() { }
     }
 
     public static class Debug
     {
         static string Text(object message) => message == null ? "Null" : message.ToString();
         public static void Log(object message) => Console.WriteLine(Text(message));
-        public static void LogWarning(object message) => Console.WriteLine("Warning: " + Text(message));
         public static void LogError(object message) => Console.WriteLine("Error: " + Text(message));
     }
 
@@ -107,7 +102,6 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
         public void Pause() => isPlaying = false;
-        public void Stop() => isPlaying = false;
     }
 
     public class TextMesh : Component
