@@ -376,7 +376,7 @@ public static partial class Layouts
 		Part("enemytostick", go, 0, 20, 30, 40).AddComponent<BikerKillerScript>();
 		bike.driver = driver;
 		bike.blast = blast;
-		Mover(go, -0.3f, 8);
+		Mover(go, -0.6f, 8);
 		return bike;
 	}
 

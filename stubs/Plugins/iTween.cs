@@ -124,9 +124,19 @@ public class iTween : MonoBehaviour
 			+ (c - a) * u + b * 2f) * 0.5f;
 	}
 
+	// As in iTween, a new tween of the same kind as a running one on the object replaces it, unless its
+	// arguments are the same, when the running one goes on and the new one is dropped (a detached tween is returned).
 	static iTween Launch(GameObject target, Hashtable args, Kind kind)
 	{
+		bool same = false;
+		foreach (iTween running in target.GetComponents<iTween>())
+		{
+			if (running.kind != kind) continue;
+			if (Same(running.args, args)) same = true;
+			else Destroy(running);
+		}
 		iTween tween = target.AddComponent<iTween>();
+		if (same) Destroy(tween);
 		tween.kind = kind;
 		tween.args = args;
 		if (args.Contains("time")) tween.duration = Num(args["time"]);
@@ -136,6 +146,14 @@ public class iTween : MonoBehaviour
 		if (args.Contains("loopcount")) tween.loopCount = (int)Num(args["loopcount"]);
 		if (args.Contains("islocal")) tween.isLocal = (bool)args["islocal"];
 		return tween;
+	}
+
+	static bool Same(Hashtable a, Hashtable b)
+	{
+		if (a.Count != b.Count) return false;
+		foreach (DictionaryEntry e in a)
+			if (!b.Contains(e.Key) || !Equals(e.Value, b[e.Key])) return false;
+		return true;
 	}
 
 	static float Num(object value)
