@@ -56,4 +56,16 @@ public static class Build
 		Box(b, w, h, true);
 		return b;
 	}
+
+	/// <summary>Gives an animator a clip of that many frames (no event on any) and returns its frames.</summary>
+	public static tk2dSpriteAnimationFrame[] Clip(tk2dSpriteAnimator animator, string name, int frameCount, float fps)
+	{
+		tk2dSpriteAnimationFrame[] frames = new tk2dSpriteAnimationFrame[frameCount];
+		for (int i = 0; i < frames.Length; i++)
+		{
+			frames[i] = new tk2dSpriteAnimationFrame();
+		}
+		animator.Clips.Add(new tk2dSpriteAnimationClip { name = name, fps = fps, frames = frames });
+		return frames;
+	}
 }

@@ -99,14 +99,9 @@ public static partial class Layouts
 		barrel.AddComponent<AudioSource>();
 		GameObject blast = Build.Obj("BarrelBlast", barrel, 0, 0, -1);
 		tk2dSpriteAnimator anim = blast.AddComponent<tk2dSpriteAnimator>();
-		tk2dSpriteAnimationFrame[] frames = new tk2dSpriteAnimationFrame[6];
-		for (int i = 0; i < frames.Length; i++)
-		{
-			frames[i] = new tk2dSpriteAnimationFrame();
-		}
+		tk2dSpriteAnimationFrame[] frames = Build.Clip(anim, "Blast", 6, 15);
 		frames[2].eventInfo = "DisbleRenderOfParent";
 		frames[5].eventInfo = "AnimationEnded";
-		anim.Clips.Add(new tk2dSpriteAnimationClip { name = "Blast", fps = 15, frames = frames });
 		blast.SetActive(false);
 		Build.Add<BarrelScript>(barrel, "BlastAnim", anim);
 	}

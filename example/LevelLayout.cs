@@ -323,6 +323,7 @@ public static partial class Layouts
 	{
 		GameObject blast = Build.Obj("BlastAnim", enemy.gameObject);
 		enemy.BlastAnim = blast.AddComponent<tk2dSpriteAnimator>();
+		Build.Clip(enemy.BlastAnim, "Blast", 8, 15);
 		blast.SetActive(false);
 	}
 

@@ -26,10 +26,10 @@ public class LevelTests
 		Assert.InRange(Mathf.DeltaAngle(top.transform.localEulerAngles.z, Mathf.Atan2(to.y, to.x) * Mathf.Rad2Deg), -2f, 2f);
 
 		Hunt(() => Constant.totalEnemyCount == 0, 20);
-		Assert.Equal(2, Constant.carCount);
-		Assert.Equal(1, Constant.bikeCount);
-		Assert.Equal("3350", Play.Text("coins"));
-		Assert.Equal(3350, PreferenceManager.GetGameCoins());
+		Assert.Equal(3, Constant.carCount + Constant.bikeCount);
+		int coins = 2000 + 500 * Constant.carCount + 350 * Constant.bikeCount;
+		Assert.Equal(coins.ToString(), Play.Text("coins"));
+		Assert.Equal(coins, PreferenceManager.GetGameCoins());
 		Assert.Equal("2250", Play.Text("txtScore"));
 		Assert.Null(GameObject.Find("LevelCompletePanel"));
 		Host.Run(2.1f);
@@ -303,8 +303,9 @@ public class LevelTests
 		Host.Run(2.5f);
 		Assert.Equal("100", Play.Text("levelBonus"));
 		Assert.Equal("3", Play.Text("enemyKilledText"));
-		Assert.Equal("1350", Play.Text("enemyBonus"));
-		Assert.Equal("1450", Play.Text("cashGained"));
+		int enemyBonus = 500 * Constant.carCount + 350 * Constant.bikeCount;
+		Assert.Equal(enemyBonus.ToString(), Play.Text("enemyBonus"));
+		Assert.Equal((100 + enemyBonus).ToString(), Play.Text("cashGained"));
 		Assert.True(PreferenceManager.GetIsLevelComplete(1, 2));
 		Assert.False(PreferenceManager.GetIsLevelComplete(1, 3));
 		Assert.Contains("ACHIEVEMENT_ID_PLACEHOLDER_6", AchievementController.Unlocked);

@@ -220,7 +220,7 @@ namespace UnityEngine
             if (routine == null) return null;
             if (!Running(mb))
             {
-                Debug.LogError("Coroutine couldn't be lcStarted because the the game object '" + mb.name + "' is inactive!");
+                Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
                 return null;
             }
             var c = new Coroutine { owner = mb, routine = routine, methodName = methodName };
@@ -229,17 +229,16 @@ namespace UnityEngine
             return c;
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour mb, string methodName, object value, bool hasArg)
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, string methodName)
         {
-            MethodInfo m = FindMethod(mb.GetType(), methodName, hasArg);
+            MethodInfo m = FindMethod(mb.GetType(), methodName, false);
             if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
             {
-                Debug.LogError("Coroutine '" + methodName + "' couldn't be lcStarted!");
+                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
-            object[] args = m.GetParameters().Length == 1 ? new[] { value } : null;
             IEnumerator e;
-            try { e = (IEnumerator)m.Invoke(mb, args); }
+            try { e = (IEnumerator)m.Invoke(mb, null); }
             catch (TargetInvocationException ex) { LogException(ex.InnerException ?? ex); return null; }
             return StartCoroutine(mb, e, methodName);
         }

@@ -70,7 +70,7 @@ namespace UnityEngine
         }
 
         /// <summary>Sets a field (any access, searched up the class chain), like wiring it in the inspector:
-        /// a GameObject given for a component field binds that component, numbers convert, sequences fill arrays and lists.</summary>
+        /// a GameObject given for a component field binds that component, numbers convert, sequences fill arrays.</summary>
         public static void Bind(object target, string field, object value)
         {
             for (Type t = target.GetType(); t != null; t = t.BaseType)
@@ -87,27 +87,14 @@ namespace UnityEngine
         {
             if (value == null || type.IsInstanceOfType(value)) return value;
             if (value is GameObject g && typeof(Component).IsAssignableFrom(type)) return g.GetComponent(type);
-            if (value is Component c && type == typeof(GameObject)) return c.gameObject;
-            if (value is IEnumerable seq && !(value is string))
+            if (type.IsArray && value is IEnumerable seq)
             {
-                Type et = type.IsArray ? type.GetElementType()
-                    : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
-                if (et != null)
-                {
-                    var items = new List<object>();
-                    foreach (object o in seq) items.Add(Coerce(o, et));
-                    if (type.IsArray)
-                    {
-                        Array a = Array.CreateInstance(et, items.Count);
-                        for (int i = 0; i < items.Count; i++) a.SetValue(items[i], i);
-                        return a;
-                    }
-                    var list = (IList)Activator.CreateInstance(type);
-                    foreach (object o in items) list.Add(o);
-                    return list;
-                }
+                var items = new List<object>();
+                foreach (object o in seq) items.Add(Coerce(o, type.GetElementType()));
+                Array a = Array.CreateInstance(type.GetElementType(), items.Count);
+                for (int i = 0; i < items.Count; i++) a.SetValue(items[i], i);
+                return a;
             }
-            if (type.IsEnum) return Enum.ToObject(type, value);
             return Convert.ChangeType(value, type);
         }
 

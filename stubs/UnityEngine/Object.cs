@@ -121,11 +121,7 @@ namespace UnityEngine
         public Component GetComponent(string type)
         {
             foreach (Component c in components)
-            {
-                if (c.m_destroyed) continue;
-                for (Type t = c.GetType(); t != null; t = t.BaseType)
-                    if (t.Name == type) return c;
-            }
+                if (!c.m_destroyed && c.GetType().Name == type) return c;
             return null;
         }
         public T[] GetComponents<T>()
@@ -178,19 +174,13 @@ namespace UnityEngine
         public Transform transform => m_gameObject?.m_transform;
         public string tag { get => m_gameObject.tag; set => m_gameObject.tag = value; }
         public T GetComponent<T>() => m_gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => m_gameObject.GetComponent(type);
         public Component GetComponent(string type) => m_gameObject.GetComponent(type);
-        public T[] GetComponents<T>() => m_gameObject.GetComponents<T>();
 
-        public Rigidbody rigidbody => m_gameObject.rigidbody;
         public Collider collider => m_gameObject.collider;
         public AudioSource audio => m_gameObject.audio;
         public Renderer renderer => m_gameObject.renderer;
         public Camera camera => m_gameObject.camera;
 
-        public void SendMessage(string methodName) => m_gameObject.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => m_gameObject.SendMessage(methodName, value);
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => m_gameObject.SendMessage(methodName, value, options);
     }
 
     public class Behaviour : Component
@@ -211,18 +201,13 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1f);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, Math.Max(0f, repeatRate));
-        public void CancelInvoke()
-        {
-            foreach (Invocation i in Engine.invokes) if (ReferenceEquals(i.owner, this)) i.dead = true;
-        }
         public void CancelInvoke(string methodName)
         {
             foreach (Invocation i in Engine.invokes) if (ReferenceEquals(i.owner, this) && i.name == methodName) i.dead = true;
         }
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
-        public Coroutine StartCoroutine(string methodName) => Engine.StartCoroutine(this, methodName, null, false);
-        public Coroutine StartCoroutine(string methodName, object value) => Engine.StartCoroutine(this, methodName, value, true);
+        public Coroutine StartCoroutine(string methodName) => Engine.StartCoroutine(this, methodName);
         public void StopCoroutine(string methodName)
         {
             foreach (Coroutine c in Engine.coroutines) if (ReferenceEquals(c.owner, this) && c.methodName == methodName) c.done = true;
