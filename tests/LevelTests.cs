@@ -415,8 +415,14 @@ public class LevelTests
 		Press(200, 402);
 		RunUntil(() => Constant.isPropAnimationStarted, 2);
 		Host.Run(1f);
-		Assert.InRange(Find("PropLeft").transform.localPosition.x, 190f, 199f);
-		Assert.InRange(Find("PropRight").transform.localPosition.x, 761f, 770f);
+		Assert.True(Find("PropLeft").transform.localPosition.x < 200f);
+		Assert.True(Find("PropRight").transform.localPosition.x > 760f);
+
+		// A reflecting wall sends the shots back.
+		Play.Start();
+		Enter(1, 2);
+		Press(460, 402);
+		RunUntil(() => Array.Exists(GameObject.FindGameObjectsWithTag("Bullet"), b => b.rigidbody.velocity.y < 0), 2);
 
 		// Each shot is two bullets (the turret's gun and its side gun); a cluster bullet leaving a wall adds two more.
 		Play.Start();

@@ -1,6 +1,6 @@
 // Stand-in for the Unity 4 engine (not Unity's code): plain box physics and the camera. A collider is an
 // axis-aligned box (centre = world position + center, half extents = size * |world scale| / 2 on x and y);
-// rigidbodies move by velocity; overlaps raise trigger / collision messages; raycasts pick the box under the
+// rigidbodies move by velocity and bounce off colliders that have none; overlaps raise trigger / collision messages; raycasts pick the box under the
 // ray's x/y nearest the camera (lowest z). The camera maps one screen pixel to one world unit, its position
 // being the world point of the screen's bottom-left corner.
 using System;
@@ -167,6 +167,21 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>A moving body that runs into a collider with no body of its own bounces off it: its velocity
+        /// turns back on the axis it went in least (an elastic contact, as with a bouncy physic material).</summary>
+        static void Bounce(Collider mover, Collider other)
+        {
+            Rigidbody r = mover.AttachedRigidbody;
+            if (r is null || !(other.AttachedRigidbody is null)) return;
+            mover.Box(out Vector3 ca, out Vector3 ea);
+            other.Box(out Vector3 cb, out Vector3 eb);
+            Vector3 v = r.velocity;
+            bool alongX = ea.x + eb.x - Math.Abs(ca.x - cb.x) < ea.y + eb.y - Math.Abs(ca.y - cb.y);
+            if (alongX && v.x * (cb.x - ca.x) > 0) v.x = -v.x;
+            else if (!alongX && v.y * (cb.y - ca.y) > 0) v.y = -v.y;
+            r.velocity = v;
+        }
+
         /// <summary>One physics step: move rigidbodies, then raise Enter / Stay / Exit for box overlaps.</summary>
         internal static void Step()
         {
@@ -204,6 +219,7 @@ namespace UnityEngine
                 {
                     trigger = k.Item1.m_IsTrigger || k.Item2.m_IsTrigger;
                     contacts[k] = trigger;
+                    if (!trigger) { Bounce(k.Item1, k.Item2); Bounce(k.Item2, k.Item1); }
                     Notify(k.Item1, k.Item2, trigger, "Enter");
                 }
             }
