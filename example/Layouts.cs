@@ -35,7 +35,7 @@ public static partial class Layouts
 	static void MainCamera()
 	{
 		GameObject cam = Build.Obj("Main Camera", null, 0, 0, -10, "MainCamera");
-		cam.AddComponent<Camera>().orthographic = true;
+		cam.AddComponent<Camera>();
 	}
 
 	/// <summary>The first scene: launch handler (loads "MainMenu" additively), Tapjoy callbacks, StoreKit callbacks (kept).</summary>

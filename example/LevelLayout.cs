@@ -41,7 +41,7 @@ public static partial class Layouts
 	static void Level(int episode, int level)
 	{
 		GameObject cam = Build.Obj("tk2dCamera", null, 0, 0, -10, "MainCamera");
-		Build.Add<Camera>(cam).orthographic = true;
+		Build.Add<Camera>(cam);
 		Build.Add<tk2dCamera>(cam);
 
 		// The screen edges, from which the movers measure the screen in world units (800 x 480).

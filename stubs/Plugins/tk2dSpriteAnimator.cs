@@ -15,12 +15,9 @@ public class tk2dSpriteAnimationFrame
 [Serializable]
 public class tk2dSpriteAnimationClip
 {
-	public enum WrapMode { Loop, Once }
-
 	public string name;
 	public float fps = 30f;
 	public tk2dSpriteAnimationFrame[] frames = new tk2dSpriteAnimationFrame[0];
-	public WrapMode wrapMode = WrapMode.Once;
 
 	public tk2dSpriteAnimationFrame GetFrame(int frame)
 	{
@@ -36,13 +33,8 @@ public class tk2dSpriteAnimator : MonoBehaviour
 
 	tk2dSpriteAnimationClip current;
 	float clipTime;
-	int lastFrame = -1; // frames counted from the start, past the clip's length when looping
+	int lastFrame = -1; // the last frame whose event was raised
 	bool playing;
-
-	public bool Playing
-	{
-		get { return playing; }
-	}
 
 
 	public void Play(string name)
@@ -76,15 +68,14 @@ public class tk2dSpriteAnimator : MonoBehaviour
 		int count = clip.frames.Length;
 		clipTime += Time.deltaTime;
 		int frame = Mathf.FloorToInt(clipTime * clip.fps);
-		bool ended = clip.wrapMode != tk2dSpriteAnimationClip.WrapMode.Loop && frame >= count;
+		bool ended = frame >= count;
 		if (ended)
 			frame = count - 1;
 		while (lastFrame < frame && playing && current == clip)
 		{
 			lastFrame++;
-			int index = count > 0 ? lastFrame % count : 0;
-			if (count > 0 && !string.IsNullOrEmpty(clip.frames[index].eventInfo) && AnimationEventTriggered != null)
-				AnimationEventTriggered(this, clip, index);
+			if (count > 0 && !string.IsNullOrEmpty(clip.frames[lastFrame].eventInfo) && AnimationEventTriggered != null)
+				AnimationEventTriggered(this, clip, lastFrame);
 		}
 		if (ended && playing && current == clip)
 		{

@@ -33,7 +33,6 @@ namespace UnityEngine
         internal static int batch;
         internal static bool inStep;
         internal static int phase;
-        static int nextSeq;
         const int PhaseEndOfFrame = 7;
         const double Eps = 1e-6;
 
@@ -48,7 +47,6 @@ namespace UnityEngine
         internal static void Attach(GameObject g, Component c)
         {
             c.m_gameObject = g;
-            c.creationSeq = ++nextSeq;
             g.components.Add(c);
             components.Add(c);
         }

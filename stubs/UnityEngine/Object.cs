@@ -167,7 +167,6 @@ namespace UnityEngine
     public class Component : Object
     {
         internal GameObject m_gameObject;
-        internal int creationSeq;
         internal bool beingDestroyed;
 
         public GameObject gameObject => m_gameObject;

@@ -229,9 +229,7 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         [SerializeField] internal float m_Far = 1000f;
-        [SerializeField] internal bool m_Orthographic = true;
         public float far { get => m_Far; set => m_Far = value; }
-        public bool orthographic { get => m_Orthographic; set => m_Orthographic = value; }
 
         public static Camera main
         {
