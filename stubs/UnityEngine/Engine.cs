@@ -32,8 +32,7 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string, bool), MethodInfo> methodCache = new Dictionary<(Type, string, bool), MethodInfo>();
         internal static int batch;
         internal static bool inStep;
-        internal static int phase;
-        const int PhaseEndOfFrame = 7;
+        internal static bool atEndOfFrame;
         const double Eps = 1e-6;
 
         // ---------- registry ----------
@@ -260,7 +259,7 @@ namespace UnityEngine
             else if (y is WaitForEndOfFrame)
             {
                 c.kind = WaitEndOfFrame;
-                c.frame = inStep && phase < PhaseEndOfFrame ? Time.frames : Time.frames + 1;
+                c.frame = inStep && !atEndOfFrame ? Time.frames : Time.frames + 1;
             }
             else if (y is Coroutine child && !child.done && !ReferenceEquals(child, c)) { c.kind = WaitChild; c.child = child; }
             else { c.kind = WaitNextFrame; c.frame = Time.frames + 1; }
@@ -395,8 +394,6 @@ namespace UnityEngine
                 Time.real += seconds;
                 Time.frames++;
                 Input.Latch();
-
-                phase = 1;
                 Component[] snapshot = components.ToArray();
                 foreach (Component c in snapshot)
                     if (c is MonoBehaviour mb && !mb.lcStarted && mb.lcEnabled && !mb.m_destroyed)
@@ -404,22 +401,15 @@ namespace UnityEngine
                         mb.lcStarted = true;
                         Message(mb, "Start");
                     }
-                phase = 2;
                 CallAll(snapshot, "Update");
-                phase = 3;
                 RunCoroutines(false);
                 RunInvokes();
-                phase = 4;
                 Physics.Step();
-                phase = 5;
                 CallAll(snapshot, "LateUpdate");
-                phase = 6;
                 CallAll(snapshot, "OnGUI");
-                phase = PhaseEndOfFrame;
+                atEndOfFrame = true;
                 RunCoroutines(true);
-                phase = 8;
                 RunDestroys();
-                phase = 9;
                 while (loadQueue.Count > 0)
                 {
                     var l = loadQueue[0];
@@ -427,7 +417,7 @@ namespace UnityEngine
                     LoadNow(l.Key, l.Value);
                 }
             }
-            finally { inStep = false; phase = 0; }
+            finally { inStep = false; atEndOfFrame = false; }
         }
 
         static void CallAll(Component[] snapshot, string name)
