@@ -151,7 +151,7 @@ public static partial class Layouts
 		GameObject controls = Build.Obj("HeroTankControls", gameRoot);
 		GameObject tank = Build.Obj("HeroTank", controls, 100, 250, -6);
 		Build.Obj("muzzle", tank, 40, 0);
-		Build.Add<HeroTankScript>(tank, "cam", GameObject.Find("tk2dCamera"), "BulletPrefab", TankBulletPrefab(), "BULLETSPEED", 800f,
+		Build.Add<HeroTankScript>(tank, "cam", GameObject.Find("tk2dCamera"), "BulletPrefab", BulletPrefab("TankBullet", Constant.BulletType.MORTAR), "BULLETSPEED", 800f,
 			"textStyle", new GUIStyle());
 		GameObject fire = Build.Obj("FireButton", controls, 770, 25, -90, "FireButton");
 		Build.Box(fire, 40, 30, true);
@@ -171,17 +171,6 @@ public static partial class Layouts
 		GameObject switcher = Build.Obj("SceneSwitcher", gameRoot);
 		switcher.AddComponent<SceneSwitcher>();
 		switcher.SetActive(false);
-	}
-
-	static Bullet TankBulletPrefab()
-	{
-		GameObject go = Host.Prefab("TankBullet");
-		go.tag = "Bullet";
-		Build.Box(go, 20, 10);
-		go.AddComponent<Rigidbody>();
-		go.AddComponent<tk2dSprite>();
-		go.AddComponent<Renderer>();
-		return Build.Add<Bullet>(go, "BulletColor", Color.white);
 	}
 
 	/// <summary>EnemySpawnerScript: bikes, cars and gliders from 100 points just off the right edge on the ground.</summary>

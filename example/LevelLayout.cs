@@ -72,7 +72,7 @@ public static partial class Layouts
 		Build.Box(Build.Obj("bound", gameRoot, 400, -300), 1600, 100, true);
 
 		Train(gameRoot);
-		Hero(gameRoot, BulletPrefab(), refill);
+		Hero(gameRoot, BulletPrefab("Bullet", Constant.CurrentBulletType), refill);
 		Spawner(episode, level);
 		AddLevelExtras(episode, level, gameRoot);
 	}
@@ -213,16 +213,16 @@ public static partial class Layouts
 		return gun;
 	}
 
-	static Bullet BulletPrefab()
+	/// <summary>A shot of the given type; the level's own is of the weapon chosen in the store (a cluster shot splits on its own code).</summary>
+	static Bullet BulletPrefab(string name, Constant.BulletType type)
 	{
-		GameObject go = Host.Prefab("Bullet");
+		GameObject go = Host.Prefab(name);
 		go.tag = "Bullet";
 		Build.Box(go, 20, 10);
 		go.AddComponent<Rigidbody>();
 		go.AddComponent<tk2dSprite>();
 		go.AddComponent<Renderer>();
-		// The level's bullet is of the weapon chosen in the store (a cluster shot splits on its own code).
-		return Build.Add<Bullet>(go, "BulletColor", Color.white, "BulletType", Constant.CurrentBulletType);
+		return Build.Add<Bullet>(go, "BulletColor", Color.white, "BulletType", type);
 	}
 
 	/// <summary>
