@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public class AirstrikeMissileScript : MonoBehaviour {
 
-	// Seconds from the spawn point to the target (design choice).
+	// Seconds from the spawn point to the target.
 	private const float FLIGHT_TIME = 1.5f;
 
 	/// <summary>

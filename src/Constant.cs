@@ -21,7 +21,7 @@ public static class Constant {
 	public enum Scenes { MainMenu, EpisodeSelect, LevelSelect, UpgradeScene, Store, BuyCoin, Gameplay, GamePause, LevelFail, LevelComplete }
 
 	public const int TOTAL_EPISODE = 5;
-	public const int LEVELS_PER_EPISODE = 30;
+	public const int LEVELS_PER_EPISODE = 29;
 	// Level buttons on the two pages of the level menu (LevelUpTo10, LevelUpTo20); LevelLoad.Levels needs this many.
 	public const int LEVELS_MADE = 20;
 
@@ -29,7 +29,7 @@ public static class Constant {
 	public const float SCREEN_WIDTH = 800f;
 	public const float SCREEN_HEIGHT = 480f;
 
-	// Cash rewards (design choice).
+	// Cash rewards.
 	public const int FB_LIKE_CASH_REWARD = 10;
 	public const int RATEUS_REWARD = 10;
 
@@ -73,7 +73,7 @@ public static class Constant {
 	public static bool storetoGamePlay;
 	public static bool comingFromGameplay;
 
-	// Bullets per level (design choice); a refill gives 5 more.
+	// Bullets per level; a refill gives 5 more.
 	private const int BULLETS_PER_LEVEL = 100;
 
 	public static class SceneNames {
@@ -98,9 +98,9 @@ public static class Constant {
 	/// </summary>
 	public static class Store {
 		public static string[] HEADING = new string[] { "Mortar", "Cluster", "Laser", "Twin Laser", "Hunter Missile" };
-		// tk2d sprite ids of the weapon pictures (design choice).
+		// tk2d sprite ids of the weapon pictures.
 		public static int[] SPRITEIDS = new int[] { 20, 21, 22, 23, 24 };
-		// Cash price of one hunter missile (design choice).
+		// Cash price of one hunter missile.
 		public static int COST_HUNTER = 20;
 	}
 
@@ -108,7 +108,7 @@ public static class Constant {
 	/// tk2d sprite ids of the level tiles for the current episode; an unknown episode uses episode 1's.
 	/// </summary>
 	public static class ClassSpriteID {
-		// One id per episode 1 to 5 (design choice).
+		// One id per episode 1 to 5.
 		private static int[] CONCRETE_BLOCK = new int[] { 8, 30, 31, 32, 33 };
 		private static int[] REFLECTIVE_BLOCK = new int[] { 9, 34, 35, 36, 37 };
 		private static int[] LEFT_DOOR = new int[] { 10, 38, 40, 42, 44 };
@@ -146,16 +146,16 @@ public static class Constant {
 	}
 
 	/// <summary>
-	/// Seconds between turret shots: 0.5 s at rate of fire level 1, 0.03 s less per level, so
-	/// 0.2 s at level 11 (design choice).
+	/// Seconds between turret shots: 0.5 s at rate of fire level 1, 0.04 s less per level (more than
+	/// a frame, so each level bought shows in play), so 0.1 s at level 11.
 	/// </summary>
 	public static float fireRate() {
-		return 0.5f - 0.03f * (upgradeLevel(PreferenceManager.getRateOfFire()) - 1);
+		return 0.5f - 0.04f * (upgradeLevel(PreferenceManager.getRateOfFire()) - 1);
 	}
 
 	/// <summary>
 	/// Health taken from an enemy per hit: 20 at bullet damage level 1, 15 more per level, so 95 at
-	/// level 6 (design choice; enemy health runs from 50 to 1000).
+	/// level 6 (enemy health runs from 50 to 1000).
 	/// </summary>
 	public static int bulletDamage() {
 		return 20 + 15 * (upgradeLevel(PreferenceManager.getBulletDamage()) - 1);
@@ -163,7 +163,7 @@ public static class Constant {
 
 	/// <summary>
 	/// Train health at the start of a level: 100 at train health level 1, 20 more per level, so
-	/// 200 at level 6 (design choice).
+	/// 200 at level 6.
 	/// </summary>
 	public static int trainHealth() {
 		return 100 + 20 * (upgradeLevel(PreferenceManager.getTrainHealthUpgrade()) - 1);
@@ -175,7 +175,7 @@ public static class Constant {
 
 	/// <summary>
 	/// How long a bullet of the type lasts: MaxBulletHits reflecting hits for hit-based bullets,
-	/// MaxTime seconds for time-based ones (design choice).
+	/// MaxTime seconds for time-based ones.
 	/// </summary>
 	public static BulletDTO getBulletProperties(BulletType type) {
 		BulletDTO properties = new BulletDTO();

@@ -114,6 +114,10 @@ public class HUDScript : MonoBehaviour {
 		}
 	}
 	public void onHunterPressed(){
+		if(PreferenceManager.getHunterWeaponCount() <= 0) {
+			BuyHommingPanel.SetActive(true);
+			return;
+		}
 		PlayerScript.fireHunter();
 	}
 	public void updateHudText(){

@@ -100,13 +100,14 @@ public class MainMenuScript : MonoBehaviour {
 	public void DialogYesBtnAction(){
 		int coins = PreferenceManager.GetPurchasedCoins ();
 		// Clearing all prefs would wipe purchased coins, so they are read first and added back
-		// after.
+		// after, to the game coins and to the purchased total.
 		PlayerPrefs.DeleteAll ();
 		Constant.isUserPlayedGame = true;
 		Constant.Current_Scene = Constant.Scenes.EpisodeSelect;
 		isPlayPressed = true;
 		ResetMovement ();
 		PreferenceManager.addGameCoins(coins);
+		PreferenceManager.setPurchasedCoins(coins);
 		// Defaults have to be written again because DeleteAll removed them.
 		setUpgradesValue ();
 		Constant.CURRENT_EPISODE = 1;

@@ -117,7 +117,7 @@ public class PlayerControlScript : TouchHandler
     {
         while(true)
         {
-            fireScript.Fire();
+            if (maxBullets > counterBullet) fireScript.Fire();
             FireBullet();
             // The interval is read again on every shot, so a change to the fire rate applies from
             // the next shot on.

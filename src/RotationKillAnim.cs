@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class RotationKillAnim : MonoBehaviour {
 
-	// Degrees per second (design choice).
+	// Degrees per second.
 	public float rotationSpeed = 360f;
 
 	void Update () {
