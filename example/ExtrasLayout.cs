@@ -5,10 +5,11 @@ using UnityEngine;
 /// of each episode on, the level hazards and, switched off, the other controls and the older spawner.
 /// The enemies keep below y 380 and right of x 260 (LevelLayout), so the hazards lie where they are not: a row
 /// along the top (y 390-414, under the HUD buttons) and, left of the turret, the door button, the doors and the
-/// lever, low enough that a shot at them leaves the screen on the left without crossing the row. From the turret
-/// (190,190) each target is in a clear straight line (only the shot at "PropRight" meets the wooden box first); a
-/// press on a hazard aims the turret at it, except on the door button (tag Button: a press there does not aim),
-/// which is aimed at through the point (115,245).
+/// lever. From the turret (190,190) each target is in a clear straight line (only the shot at "PropRight" meets the
+/// wooden box first); a press on a hazard aims the turret at it, except on the door button (tag Button: a press
+/// there does not aim), which is aimed at through the point (115,245). Shots bounce off the door button and the
+/// lever back to the right and up: from the button one crosses the row among the props and starts them all (and
+/// with them, about 20 s later, the barrel); from the lever they glance off the reflecting wall and leave at the top.
 /// </summary>
 public static partial class Layouts
 {
@@ -107,8 +108,8 @@ public static partial class Layouts
 	}
 
 	/// <summary>
-	/// Left of the turret: the door button, whose hit toggles both doors (they slide 15 apart and back; a shot passes a
-	/// door), and the lever, whose hit lifts the platform 67 up and back down (LevelObjectRotation; the platform has no
+	/// Left of the turret: the door button, whose hit toggles both doors (they slide 15 apart and back), and the
+	/// lever, whose hit lifts the platform 67 up and back down (LevelObjectRotation; the platform has no
 	/// box, so it blocks nothing on its way).
 	/// </summary>
 	static void DoorsAndLever(GameObject hazards)
@@ -140,8 +141,8 @@ public static partial class Layouts
 	// ---- Job 17: other controls and the older spawner ----
 
 	/// <summary>
-	/// Not part of a level's play, so each is built switched off (from level 2 on) and starts only when a test or host
-	/// activates it (find it among Host.SceneObjects by name): "HeroTankControls", the single-press gun ("HeroTank"
+	/// Not part of a level's play, so each is built switched off (from level 2 on) and starts only when the example's
+	/// `on OBJECT` switches it on: "HeroTankControls", the single-press gun ("HeroTank"
 	/// at (100,250), HeroTankScript) and its fire button ("FireButton" at (770,25), in front of the enemies);
 	/// "WaterHose", the drag with water spray, at (120,220); "OldEnemySpawner", the older spawner (its units have no
 	/// box and no enemy tag, so they neither count nor hurt); "SceneSwitcher", which on start loads this level again.
@@ -233,7 +234,7 @@ public static partial class Layouts
 		glow.AddComponent<tk2dSprite>();
 		glow.AddComponent<AlphaAnimatorScript>();
 
-		// Movement writes two log lines every frame, so it is built switched off; a test activates "Balloon".
+		// Movement writes two log lines every frame, so it is built switched off; `on Balloon` switches it on.
 		GameObject balloon = Build.Obj("Balloon", ambient, 760, 200);
 		balloon.AddComponent<Movement>();
 		balloon.SetActive(false);

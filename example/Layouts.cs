@@ -44,8 +44,6 @@ public static partial class Layouts
 		Build.Add<PlayHavenCustomHandler>(Build.Obj("PlayHavenCustomHandler"));
 		Build.Add<TapJoyScript>(Build.Obj("GOTapJoy"));
 		Build.Add<StoreKitManager>(Build.Obj("StoreKitManager"));
-		// The main menu is loaded on top of the splash, so this handler takes the store's callbacks there.
-		Build.Add<InAppHandler>(Build.Obj("InAppHandler"));
 	}
 
 	// ---- MainMenu: MainMenuScript on "MainMenu", SelectEpisode on "EpisodeMenu" ----
@@ -53,6 +51,8 @@ public static partial class Layouts
 	static void MainMenu()
 	{
 		MainCamera();
+		// Takes the store's callbacks on the menu, at launch (loaded on top of the splash) and on every later visit.
+		Build.Add<InAppHandler>(Build.Obj("InAppHandler"));
 		GameObject menu = Build.Obj("MainMenu");
 
 		// The groups MainMenuScript.animateButtons moves off screen and tweens back (root objects, so local = world).

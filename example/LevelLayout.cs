@@ -114,7 +114,6 @@ public static partial class Layouts
 		Build.Button("btnUpgrade", pausePanel, 120, -20);
 		Build.Button("btnBack", pausePanel, -120, -90);
 		Build.Button("btnAirstrike", pausePanel, 0, -90);
-		Build.Button("btnRefill", pausePanel, 120, -90);
 		pausePanel.SetActive(false);
 
 		GameObject complete = Build.Obj("LevelCompletePanel", hud, 400, 240, -10);
@@ -140,7 +139,7 @@ public static partial class Layouts
 		FailPanel(fail);
 		fail.SetActive(false);
 
-		// Nothing in the scripts opens it; its yes goes to the store and back to this level.
+		// The hunter button opens it when no missile is left; its yes goes to the store and back to this level.
 		GameObject buyHoming = Build.Obj("BuyHommingPanel", hud, 400, 240, -10);
 		Build.Add<BuyHomingDialogScript>(buyHoming);
 		Build.Button("btnYes", buyHoming, -80, -60);
@@ -213,7 +212,8 @@ public static partial class Layouts
 		return gun;
 	}
 
-	/// <summary>A shot of the given type; the level's own is of the weapon chosen in the store (a cluster shot splits on its own code).</summary>
+	/// <summary>A shot of the given type; the level's own is of the weapon chosen in the store (a cluster shot splits on its own code).
+	/// It is hit-based: after the weapon's number of reflecting-wall hits it goes back to the pool.</summary>
 	static Bullet BulletPrefab(string name, Constant.BulletType type)
 	{
 		GameObject go = Host.Prefab(name);
@@ -222,7 +222,7 @@ public static partial class Layouts
 		go.AddComponent<Rigidbody>();
 		go.AddComponent<tk2dSprite>();
 		go.AddComponent<Renderer>();
-		return Build.Add<Bullet>(go, "BulletColor", Color.white, "BulletType", type);
+		return Build.Add<Bullet>(go, "BulletColor", Color.white, "BulletType", type, "isHitBased", true);
 	}
 
 	/// <summary>

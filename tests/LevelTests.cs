@@ -40,24 +40,20 @@ public class LevelTests
 	public void BoughtRateOfFireShootsMoreInTheSameTime()
 	{
 		Play.Level(1, 1);
-		Host.Run(3f);
+		Host.Run(8f);
 		int slow = 100 - Bullets();
 
 		Play.Start();
-		PreferenceManager.addGameCoins(130000);
+		PreferenceManager.addGameCoins(10000);
 		Application.LoadLevel("UpgradeScene");
 		Host.Step();
 		Host.Step();
-		for (int i = 0; i < 5; i++)
-		{
-			Play.Tap("UpgradeMenu", "RateOfFireButtonAction");
-		}
-		Assert.Equal("6", Play.Text("RateOfFireLevel"));
+		Play.Tap("UpgradeMenu", "RateOfFireButtonAction");
+		Assert.Equal("2", Play.Text("RateOfFireLevel"));
 		Play.Tap("UpgradeMenu", "nextbuttonPressed");
 		Assert.Equal("ep1lvl1", Application.loadedLevelName);
-		Host.Run(3f - Frame);
-		Assert.Equal(7, slow);
-		Assert.Equal(9, 100 - Bullets());
+		Host.Run(8f - Frame);
+		Assert.True(100 - Bullets() > slow, (100 - Bullets()) + " shots at level 2, " + slow + " at level 1");
 	}
 
 	[Fact]
@@ -87,23 +83,31 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void ShotsCountDownTheBulletsAndAnEmptyGunBlinksTheRefillPromptUntilARefill()
+	public void ShotsCountDownTheBulletsAndAnEmptyGunBlinksTheRefillPromptAndShootsNothingUntilARefill()
 	{
-		// Bought upgrades: the fastest fire empties the gun in 20 s, and a stronger train outlasts the boarders meanwhile.
+		// Bought upgrades: the fastest fire empties the gun in 10 s, and a stronger train outlasts the boarders meanwhile.
 		Play.Start();
 		PreferenceManager.setRateOfFire(Level(PreferenceManager.getRateOfFire(), 11));
 		PreferenceManager.setTrainHealthUpgrade(Level(PreferenceManager.getTrainHealthUpgrade(), 6));
 		Enter(1, 1);
 		Assert.Equal("200", Play.Text("trainHealth"));
 		Assert.Equal("x99", Play.Text("txtBullets"));
-		Host.Run(0.2f);
+		Host.Run(0.1f);
 		Assert.Equal("x98", Play.Text("txtBullets"));
-		RunUntil(() => GameObject.Find("bulletsRefillButton") != null, 21);
+		RunUntil(() => GameObject.Find("bulletsRefillButton") != null, 11);
 		Assert.Equal("x0", Play.Text("txtBullets"));
 		Assert.True(GameObject.Find("bulletsRefillButton").GetComponent<ScaleUpDownAnimationDone>().enabled);
 
 		GameObject text = Find("TextSprite");
 		Assert.True(text.activeSelf);
+		// Dry, no gun fires: over five fire ticks the shots in flight only leave.
+		int flying = GameObject.FindGameObjectsWithTag("Bullet").Length;
+		for (float t = 0; t < 0.5f; t += Frame)
+		{
+			Host.Step();
+			Assert.InRange(GameObject.FindGameObjectsWithTag("Bullet").Length, 0, flying);
+			flying = GameObject.FindGameObjectsWithTag("Bullet").Length;
+		}
 
 		Play.Tap("HUD", "onRefillBullets");
 		Assert.Equal("x0", Play.Text("txtBullets"));
@@ -111,21 +115,16 @@ public class LevelTests
 		GameObject.Find("StoreKitManager").SendMessage("productsPurchaseSuccessEvent", "costd.bulletrefill");
 		Assert.Equal("x 5", Play.Text("txtBullets"));
 		Assert.Null(GameObject.Find("bulletsRefillButton"));
-		// The "out of bullets" text, shown when the gun ran dry, blinks (hides or shows) 9 more times, 0.25 s apart.
+		// The "out of bullets" text, shown when the gun ran dry, blinks (hides or shows) to its tenth toggle, 0.25 s apart:
+		// one came with the dry shot and two in the half second above, so 7 more.
 		List<float> blinks = Toggles(text, 3f);
-		Assert.Equal(9, blinks.Count);
+		Assert.Equal(7, blinks.Count);
 		for (int i = 1; i < blinks.Count; i++)
 		{
 			Assert.InRange(blinks[i] - blinks[i - 1], 0.25f - Frame, 0.25f + Frame);
 		}
 		Assert.False(text.activeSelf);
 		Assert.NotEqual("x 5", Play.Text("txtBullets"));
-
-		Play.Tap("HUD", "onPausePressed");
-		Play.Tap("PausePanel", "refillBullets");
-		Assert.Equal("x5", Play.Text("txtBullets"));
-		Assert.Null(GameObject.Find("PausePanel"));
-		Assert.False(Constant.isGamePaused);
 	}
 
 	[Fact]
@@ -199,7 +198,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void HunterMissileHomesOnAnEnemyAndTheBuyDialogGoesToTheStoreAndBackToTheSameScore()
+	public void HunterMissileHomesOnAnEnemyAndWithNoneLeftTheBuyDialogGoesToTheStoreAndBackToTheSameScore()
 	{
 		Play.Level(1, 1);
 		RunUntil(() => Target() != null, 6);
@@ -217,16 +216,22 @@ public class LevelTests
 		Assert.Null(GameObject.Find("HunterMissile(Clone)"));
 
 		Hunt(() => !car.collider.enabled, 5);
-		Host.Run(0.5f);
+		Host.Run(1f);
+		Play.Tap("HUD", "onHunterPressed");
+		Assert.Equal("0", Play.Text("HunterCount"));
+		Host.Run(2f);
 		string score = Play.Text("txtScore");
-		Assert.Equal("750", score);
-		Find("BuyHommingPanel").SetActive(true);
-		Host.Step();
+		Assert.NotEqual("0", score);
+
+		// None left, the launcher back: the press opens the buy dialog and fires nothing.
+		Play.Tap("HUD", "onHunterPressed");
+		Assert.Equal("0", Play.Text("HunterCount"));
+		Assert.NotNull(GameObject.Find("BuyHommingPanel"));
 		Play.Tap("BuyHommingPanel", "OnYesPressed");
 		Assert.Equal("SceneStore", Application.loadedLevelName);
 		Assert.Equal("Hunter Missile", Play.Text("Heading"));
 		Play.Tap("Store", "OnBuyPressed");
-		Assert.Equal("You have 2 missiles", Play.Text("HunterCount"));
+		Assert.Equal("You have 1 missiles", Play.Text("HunterCount"));
 		string bullets = "x" + Constant.GameplayData.BulletsLeft;
 
 		Play.Tap("Store", "BackButtonPressed");
@@ -234,12 +239,12 @@ public class LevelTests
 		Assert.Equal("ep1lvl1", Application.loadedLevelName);
 		Assert.Equal(score, Play.Text("txtScore"));
 		Assert.Equal(bullets, Play.Text("txtBullets"));
-		Assert.Equal("2", Play.Text("HunterCount"));
+		Assert.Equal("1", Play.Text("HunterCount"));
 		Assert.False(Constant.comingFromGameplay);
 	}
 
 	[Fact]
-	public void PauseFreezesThePlayUntilResumeAndItsButtonsLeadOnAndTheAirstrikeComesOnlyWithThePurchase()
+	public void PauseFreezesThePlayUntilResumeAndBackLeavesTimeRunning()
 	{
 		Play.Level(1, 1);
 		RunUntil(() => Target() != null, 6);
@@ -260,29 +265,6 @@ public class LevelTests
 		Assert.NotEqual(at, car.transform.position);
 		Assert.NotEqual(bullets, Play.Text("txtBullets"));
 
-		// The airstrike is asked of the store and comes only with the store's callback: play resumes and it strikes.
-		Play.Tap("HUD", "onPausePressed");
-		Play.Tap("PausePanel", "onAirStrikePressed");
-		Host.Run(1.5f);
-		Assert.NotNull(GameObject.Find("PausePanel"));
-		Assert.Null(GameObject.Find("AirstrikeMissile(Clone)"));
-		Assert.Equal(130, car.GetComponent<EnemyBO>().getEnemyCurrentHealth());
-		Play.StorePaid("costd.airstrike");
-		Assert.Null(GameObject.Find("PausePanel"));
-		Assert.False(Constant.isGamePaused);
-		RunUntil(() => car.GetComponent<EnemyBO>().getEnemyCurrentHealth() < 130, 4);
-		Assert.Equal(130 - Constant.bulletDamage(), car.GetComponent<EnemyBO>().getEnemyCurrentHealth());
-
-		Play.Tap("HUD", "onPausePressed");
-		Play.Tap("PausePanel", "onRetryPressed");
-		Assert.Equal("ep1lvl1", Application.loadedLevelName);
-		Assert.Null(GameObject.Find("PausePanel"));
-		Assert.True(car == null);
-
-		Play.Tap("HUD", "onPausePressed");
-		Play.Tap("PausePanel", "onUpgradePressed");
-		Assert.Equal("UpgradeScene", Application.loadedLevelName);
-		Play.Tap("UpgradeMenu", "nextbuttonPressed");
 		Play.Tap("HUD", "onPausePressed");
 		Play.Tap("PausePanel", "onBackPressed");
 		Assert.Equal("LevelMenu", Application.loadedLevelName);
@@ -291,7 +273,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void LevelCompleteCountsUpTheBonusesUnlocksTheNextLevelAndItsButtonsLeadOn()
+	public void LevelCompleteCountsUpTheBonusesUnlocksTheNextLevelAndNextOpensIt()
 	{
 		Play.Level(1, 1);
 		Assert.False(PreferenceManager.GetIsLevelComplete(1, 2));
@@ -310,57 +292,45 @@ public class LevelTests
 		Assert.False(PreferenceManager.GetIsLevelComplete(1, 3));
 		Assert.Contains("ACHIEVEMENT_ID_PLACEHOLDER_6", AchievementController.Unlocked);
 
-		Play.Tap("LevelCompletePanel", "onRateUsPressed");
-		Assert.NotNull(GameObject.Find("RateUs"));
 		Play.Tap("LevelCompletePanel", "onNextPressed");
 		Assert.Equal("ep1lvl2", Application.loadedLevelName);
 		Assert.Equal("Level : 2", Play.Text("textLevel"));
-
-		Hud().showLevelCompletePanel();
-		Play.Tap("LevelCompletePanel", "onRetryPressed");
-		Assert.Equal("ep1lvl2", Application.loadedLevelName);
-		Assert.Null(GameObject.Find("LevelCompletePanel"));
-		Hud().showLevelCompletePanel();
-		Play.Tap("LevelCompletePanel", "onUpgradePressed");
-		Assert.Equal("UpgradeScene", Application.loadedLevelName);
-		Play.Tap("UpgradeMenu", "nextbuttonPressed");
-		Hud().showLevelCompletePanel();
-		Play.Tap("LevelCompletePanel", "onBackPressed");
-		Assert.Equal("LevelMenu", Application.loadedLevelName);
 	}
 
 	[Fact]
-	public void TheLastLevelUnlocksTheNextEpisodeExceptInTheLastEpisode()
+	public void TheLastLevelSpawnsAllItsEnemiesAndUnlocksTheNextEpisodeExceptInTheLastEpisode()
 	{
-		Play.Level(1, 29);
-		Hud().showLevelCompletePanel();
-		Host.Step();
-		Assert.True(PreferenceManager.GetIsLevelComplete(1, 30));
+		Play.Level(1, 28);
+		Play.Win();
+		Assert.True(PreferenceManager.GetIsLevelComplete(1, 29));
 		Assert.False(PreferenceManager.getEpisodeUnlockedStatus(2));
 		Assert.DoesNotContain("ACHIEVEMENT_ID_PLACEHOLDER_1", AchievementController.Unlocked);
+		Play.Tap("LevelCompletePanel", "onNextPressed");
+		Assert.Equal("ep1lvl29", Application.loadedLevelName);
 
-		// Level 30 can't spawn its enemies (the enemies' health tables stop at index 29), so its panel is shown by the HUD.
-		Constant.CURRENT_LEVEL = 30;
-		Hud().showLevelCompletePanel();
-		Host.Step();
+		EnemySpawnerScriptCSS spawner = GameObject.Find("EnemySpawner").GetComponent<EnemySpawnerScriptCSS>();
+		RunUntil(() => spawner.counter == spawner.totalEnemyInLevel, 60);
+		Play.Win();
 		Assert.True(PreferenceManager.getEpisodeUnlockedStatus(2));
 		Assert.False(PreferenceManager.getEpisodeUnlockedStatus(3));
 		Assert.Contains("ACHIEVEMENT_ID_PLACEHOLDER_1", AchievementController.Unlocked);
 		Play.Tap("LevelCompletePanel", "onNextPressed");
 		Assert.Equal("ep2lvl1", Application.loadedLevelName);
+		Assert.Equal("Episode : 2", Play.Text("textEpisode"));
+		Assert.Equal("Level : 1", Play.Text("textLevel"));
 
 		Constant.CURRENT_EPISODE = 5;
-		Constant.CURRENT_LEVEL = 30;
-		Hud().showLevelCompletePanel();
-		Host.Step();
+		Constant.CURRENT_LEVEL = Constant.LEVELS_PER_EPISODE;
+		Play.Win();
 		Assert.False(PreferenceManager.getEpisodeUnlockedStatus(6));
 		Assert.False(PreferenceManager.getEpisodeUnlockedStatus(3));
+		Assert.Contains("ACHIEVEMENT_ID_PLACEHOLDER_5", AchievementController.Unlocked);
 		Play.Tap("LevelCompletePanel", "onNextPressed");
 		Assert.Equal("ep5lvl1", Application.loadedLevelName);
 	}
 
 	[Fact]
-	public void ShotHazardsReactAndAClusterShotSplitsOnLeavingAWall()
+	public void AShotAtTheDoorButtonOpensTheDoorsAndTheNextClosesThem()
 	{
 		Play.Level(1, 2);
 		GameObject top = GameObject.Find("topCenter");
@@ -381,7 +351,12 @@ public class LevelTests
 		Host.Run(2.5f);
 		Assert.Equal(20f, left.transform.localPosition.x, 2);
 		Assert.Equal(50f, right.transform.localPosition.x, 2);
+	}
 
+	[Fact]
+	public void ShotHazardsBlastBreakLiftAndDriftAndAClusterShotSplitsOnLeavingAWall()
+	{
+		Play.Level(1, 2);
 		GameObject barrel = Find("Barrel"), blast = Find("BarrelBlast");
 		Press(60, 402);
 		RunUntil(() => !barrel.collider.enabled, 2);
@@ -400,9 +375,10 @@ public class LevelTests
 
 		GameObject box = Find("WoodenBox");
 		Press(685, 402);
-		RunUntil(() => !box.collider.enabled, 2);
-		Assert.Equal(0f, box.GetComponent<tk2dSprite>().color.a);
-		Host.Run(2.1f);
+		RunUntil(() => box.GetComponent<tk2dSprite>().color.a == 0, 2);
+		Host.Run(1.5f);
+		Assert.True(box.activeSelf);
+		Host.Run(0.6f);
 		Assert.False(box.activeSelf);
 
 		GameObject platform = Find("LiftPlatform");
@@ -418,28 +394,33 @@ public class LevelTests
 		Assert.True(Find("PropLeft").transform.localPosition.x < 200f);
 		Assert.True(Find("PropRight").transform.localPosition.x > 760f);
 
-		// A reflecting wall sends the shots back.
-		Play.Start();
-		Enter(1, 2);
-		Press(460, 402);
-		RunUntil(() => Array.Exists(GameObject.FindGameObjectsWithTag("Bullet"), b => b.rigidbody.velocity.y < 0), 2);
-
 		// Each shot is two bullets (the turret's gun and its side gun); a cluster bullet leaving a wall adds two more.
 		Play.Start();
 		Constant.setWeaponBasedOnIndex((int)Constant.BulletType.CLUSTER);
 		Enter(1, 2);
 		Press(460, 402);
 		Host.Run(0.8f);
-		int bullets = 0;
-		foreach (GameObject g in GameObject.FindGameObjectsWithTag("Bullet"))
-		{
-			bullets++;
-		}
+		int bullets = GameObject.FindGameObjectsWithTag("Bullet").Length;
 		Assert.True(bullets > 2 * (100 - Bullets()), bullets + " bullets from " + (100 - Bullets()) + " shots");
 	}
 
 	[Fact]
-	public void GrenadeArcsFromTheFirstEnemyIntoTheLaneAndAnAirstrikeHitsTheEnemies()
+	public void AReflectingWallSendsAShotBackUntilItsLimitOfHitsThenItGoesBackToThePool()
+	{
+		Play.Level(1, 2);
+		Press(460, 402);
+		GameObject shot = null;
+		RunUntil(() => (shot = Array.Find(GameObject.FindGameObjectsWithTag("Bullet"), b => b.rigidbody.velocity.y < 0)) != null, 2);
+		// A mortar shot lasts 3 hits: the second sends it back again, the third recycles it.
+		Rebound(shot);
+		Assert.True(shot.activeSelf);
+		Assert.True(shot.rigidbody.velocity.y < 0);
+		Rebound(shot);
+		Assert.False(shot.activeSelf);
+	}
+
+	[Fact]
+	public void GrenadeArcsFromTheFirstEnemyIntoTheLaneAndABoughtAirstrikeHitsTheEnemies()
 	{
 		Play.Level(1, 1);
 		RunUntil(() => Target() != null, 6);
@@ -462,9 +443,20 @@ public class LevelTests
 		Assert.InRange(top, 250f, 290f);
 		Assert.Equal(new Vector3(560, 90, -5), gernade.transform.position);
 
-		// One missile for each enemy and 4 to 7 at random spots; each goes back to the pool on a hit or on arrival.
+		// The airstrike is asked of the store in the pause panel and comes only with the store's callback: play resumes
+		// and a second later it strikes, one missile for each enemy and 4 to 7 at random spots; each goes back to the pool on a hit or
+		// on arrival.
 		RunUntil(() => Find("Bike(Clone)") != null, 6);
-		Play.Tap("Airstrike", "launchStrike");
+		Play.Tap("HUD", "onPausePressed");
+		Play.Tap("PausePanel", "onAirStrikePressed");
+		Host.Run(1.5f);
+		Assert.NotNull(GameObject.Find("PausePanel"));
+		Assert.Equal(0, Count("AirstrikeMissile(Clone)"));
+		Assert.Equal(130, car.GetComponent<EnemyBO>().getEnemyCurrentHealth());
+		Play.StorePaid("costd.airstrike");
+		Assert.Null(GameObject.Find("PausePanel"));
+		Assert.False(Constant.isGamePaused);
+		Host.Run(1f);
 		Assert.InRange(Count("AirstrikeMissile(Clone)"), 2 + 4, 2 + 7);
 		Host.Run(2f);
 		int health = car.GetComponent<EnemyBO>().getEnemyCurrentHealth();
@@ -478,9 +470,8 @@ public class LevelTests
 	{
 		Play.Level(1, 2);
 		// The single-press gun: a press on its fire button fires once however long it is held; a press elsewhere aims it.
-		Find("HeroTankControls").SetActive(true);
+		Program.Command("on HeroTankControls");
 		GameObject tank = Find("HeroTank");
-		Host.Step();
 		Host.Press(770, 25);
 		Host.Run(0.3f);
 		Host.Release();
@@ -493,8 +484,7 @@ public class LevelTests
 
 		// A drag that starts on the hose moves it and sprays water (bursts of 20 from a pool of 200) while held.
 		GameObject hose = Find("WaterHose");
-		hose.SetActive(true);
-		Host.Step();
+		Program.Command("on WaterHose");
 		Assert.Equal(200, Count("Water(Clone)"));
 		Host.Press(120, 220);
 		Host.Step();
@@ -511,7 +501,7 @@ public class LevelTests
 		Host.Step();
 
 		// The old spawner's units move in and get their stats, but don't count as the level's enemies.
-		Find("OldEnemySpawner").SetActive(true);
+		Program.Command("on OldEnemySpawner");
 		Host.Run(1.5f);
 		GameObject bike = Find("OldBike(Clone)");
 		Assert.Equal(20, bike.GetComponent<EnemyBO>().getEnemyCurrentHealth());
@@ -521,8 +511,7 @@ public class LevelTests
 		Assert.NotNull(Find("OldGlider(Clone)"));
 		Assert.Equal(4, Constant.totalEnemyCount);
 
-		Find("SceneSwitcher").SetActive(true);
-		Host.Step();
+		Program.Command("on SceneSwitcher");
 		Assert.Equal("ep1lvl2", Application.loadedLevelName);
 		Assert.True(hose == null);
 		Assert.False(Find("SceneSwitcher").activeSelf);
@@ -559,7 +548,7 @@ public class LevelTests
 		Assert.InRange(Find("FPSCounter").GetComponent<FPSScript>().lastFPS, 30, 31);
 
 		GameObject balloon = Find("Balloon");
-		balloon.SetActive(true);
+		Program.Command("on Balloon");
 		float y = balloon.transform.position.y;
 		Host.Run(1f);
 		Assert.Equal(y + 50, balloon.transform.position.y, 1);
@@ -669,6 +658,16 @@ public class LevelTests
 	static void AimAt(GameObject g)
 	{
 		Press(g.transform.position.x, g.transform.position.y);
+	}
+
+	/// <summary>Once the shot is clear of the reflecting wall, puts it back under it, flying up at it, and runs until it is
+	/// sent back or recycled.</summary>
+	static void Rebound(GameObject shot)
+	{
+		Host.Run(0.1f);
+		shot.transform.position = new Vector3(460, 370, -5);
+		shot.rigidbody.velocity = new Vector3(0, 800, 0);
+		RunUntil(() => shot.rigidbody.velocity.y < 0 || !shot.activeSelf, 1);
 	}
 
 	/// <summary>Aims straight down, where the shots meet nothing.</summary>

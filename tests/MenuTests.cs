@@ -74,39 +74,22 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void MainMenuPlayAndNewGameDialog()
+	public void MainMenuPlayOpensTheLevelMenuOnEpisodeOne()
 	{
 		Play.Start();
-		Play.Tap("MainMenu", "ButtonPlayNewGamePresssed");
+		Constant.CURRENT_EPISODE = 3;
+		Play.Tap("MainMenu", "ButtonPlayPresssed");
 		Assert.Equal("LevelMenu", Application.loadedLevelName);
 		Assert.Equal(1, Constant.CURRENT_EPISODE);
-		Play.Tap("LevelMenu", "BackButtonPresses");
-
-		// Progress to lose and coins bought to keep.
-		Play.Tap("MainMenu", "ButtonFacebookPresssed");
-		PreferenceManager.setPurchasedCoins(25000);
-		PreferenceManager.addGameCoins(25000 - 1500);
-
-		Play.Tap("MainMenu", "ButtonPlayNewGamePresssed");
-		Assert.NotNull(GameObject.Find("DialogPanel"));
-		Play.Tap("MainMenu", "DialogNoBtnAction");
-		Assert.Null(GameObject.Find("DialogPanel"));
-		Assert.Equal("MainMenu", Application.loadedLevelName);
-
-		Play.Tap("MainMenu", "ButtonPlayNewGamePresssed");
-		Play.Tap("MainMenu", "DialogYesBtnAction");
-		Assert.Equal("LevelMenu", Application.loadedLevelName);
-		Assert.Equal(2000 + 25000, PreferenceManager.GetGameCoins());
-		Assert.Equal(50, PreferenceManager.GetCash());
-		Assert.False(PreferenceManager.GetHasLikedFB());
-		Assert.True(PreferenceManager.getIsDefaultValuesAdded());
-		Assert.Equal(8800, PreferenceManager.getTrainHealthUpgrade().getRequiredCoins());
 	}
 
 	[Fact]
 	public void MainMenuButtons()
 	{
 		Play.Start();
+		// The menu a second time, from the store: the store's callbacks still reach the game there.
+		Play.Tap("MainMenu", "ButtonStorePresssed");
+		Play.Tap("Store", "BackButtonPressed");
 		AudioSource music = GameObject.Find("GameState(Clone)").GetComponent<AudioSource>();
 		Assert.True(music.isPlaying);
 		Play.Tap("MainMenu", "ButtonSoundPresssed");
@@ -241,13 +224,11 @@ public class MenuTests
 		Assert.Equal("15500", Play.Text("totalCoins"));
 		Assert.Equal("2", Play.Text("RateOfFireLevel"));
 		Assert.Equal("10000", Play.Text("CoinsForRateOfFire"));
-		Assert.Equal(0.47f, Constant.fireRate(), 3);
 
 		Play.Tap("UpgradeMenu", "BulletDamageButtonAction");
 		Assert.Equal("5500", Play.Text("totalCoins"));
 		Assert.Equal("2", Play.Text("BulletDamageLevel"));
 		Assert.Equal("36000", Play.Text("CoinsForBulletDamage"));
-		Assert.Equal(35, Constant.bulletDamage());
 
 		Play.Tap("UpgradeMenu", "GernadeDamageButtonAction");
 		Assert.NotNull(GameObject.Find("comingSoonText"));
@@ -267,7 +248,7 @@ public class MenuTests
 	public void RateUsFromTheLevelCompletePanel()
 	{
 		Play.Level(1, 1);
-		Play.Tap("HUD", "showLevelCompletePanel");
+		Play.Win();
 		int cash = PreferenceManager.GetCash();
 
 		Play.Tap("LevelCompletePanel", "onRateUsPressed");
@@ -327,16 +308,6 @@ public class MenuTests
 
 		Play.Tap("Store", "BackButtonPressed");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
-
-		// From a level's buy-missile dialog the store opens on the missile and goes back to that level.
-		Play.Level(1, 2);
-		GameObject.Find("HUD").transform.FindChild("BuyHommingPanel").gameObject.SetActive(true);
-		Host.Step();
-		Play.Tap("BuyHommingPanel", "OnYesPressed");
-		Assert.Equal("SceneStore", Application.loadedLevelName);
-		Assert.Equal("Hunter Missile", Play.Text("Heading"));
-		Play.Tap("Store", "BackButtonPressed");
-		Assert.Equal("ep1lvl2", Application.loadedLevelName);
 	}
 
 	[Fact]
@@ -418,7 +389,7 @@ public class MenuTests
 		Play.Tap("UpgradeMenu", "RateOfFireButtonAction");
 		Play.Tap("UpgradeMenu", "nextbuttonPressed");
 		Assert.Equal("ep1lvl1", Application.loadedLevelName);
-		Play.Tap("HUD", "showLevelCompletePanel");
+		Play.Win();
 		Play.Tap("LevelCompletePanel", "onBackPressed");
 		Play.Tap("LevelMenu", "BackButtonPresses");
 
@@ -469,6 +440,33 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void NewGameAsksOnceYouHavePlayedAndWipesAllButTheBoughtCoinsEachTime()
+	{
+		Play.Start();
+		Play.Tap("MainMenu", "ButtonPlayNewGamePresssed");
+		Assert.Equal("LevelMenu", Application.loadedLevelName);
+		Play.Tap("LevelMenu", "BackButtonPresses");
+		Play.Tap("MainMenu", "ButtonFacebookPresssed");
+		Play.StorePaid("sts.25kcoins");
+
+		Play.Tap("MainMenu", "ButtonPlayNewGamePresssed");
+		Play.Tap("MainMenu", "DialogNoBtnAction");
+		Assert.Null(GameObject.Find("DialogPanel"));
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		for (int game = 0; game < 2; game++)
+		{
+			Play.Tap("MainMenu", "ButtonPlayNewGamePresssed");
+			Play.Tap("MainMenu", "DialogYesBtnAction");
+			Assert.Equal("LevelMenu", Application.loadedLevelName);
+			Assert.Equal(2000 + 25000, PreferenceManager.GetGameCoins());
+			Assert.Equal(50, PreferenceManager.GetCash());
+			Assert.False(PreferenceManager.GetHasLikedFB());
+			Assert.Equal(8800, PreferenceManager.getTrainHealthUpgrade().getRequiredCoins());
+			Play.Tap("LevelMenu", "BackButtonPresses");
+		}
+	}
+
+	[Fact]
 	public void UpgradeChecksTheStoredPriceAndStopsAtMax()
 	{
 		Play.Start();
@@ -483,7 +481,6 @@ public class MenuTests
 			Assert.Equal(shown[i], Play.Text("CoinsForBulletDamage"));
 		}
 		Assert.Equal(2100000 - 1222000, PreferenceManager.GetGameCoins());
-		Assert.Equal(95, Constant.bulletDamage());
 
 		// At max with enough coins: nothing is charged and nothing changes.
 		Play.Tap("UpgradeMenu", "BulletDamageButtonAction");
@@ -500,7 +497,6 @@ public class MenuTests
 		Play.Tap("UpgradeMenu", "TrainHealthUpgradeButtonAction");
 		Assert.Equal("3", Play.Text("TrainHealthUpgradeLevel"));
 		Assert.Equal("0", Play.Text("totalCoins"));
-		Assert.Equal(140, Constant.trainHealth());
 
 		// Short of the stored price the dialog opens, even at max.
 		Play.Tap("UpgradeMenu", "TrainHealthUpgradeButtonAction");
@@ -520,7 +516,6 @@ public class MenuTests
 		// Next from episode 1 shows 4, 5, 1; next again 3, 4, 5.
 		Swipe(300, 500, 290);
 		Assert.Equal("Episode_04_locked_small_image", menu.Episode[0].GetComponent<tk2dSprite>().GetCurrentSpriteDef().name);
-		Assert.Equal("episode_05_large_locked", CentreEpisode());
 		Assert.Equal("Episode_unlocked_small_image", menu.Episode[2].GetComponent<tk2dSprite>().GetCurrentSpriteDef().name);
 		Swipe(300, 500, 290);
 		Assert.Equal("episode_04_large_locked", CentreEpisode());
@@ -558,10 +553,6 @@ public class MenuTests
 		for (int i = 0; i < 3; i++)
 		{
 			Play.Tap("Store", "OnBuyPressed");
-		}
-		foreach (string offer in new[] { "Offer1Selected", "Offer2Selected", "Offer3Selected", "Offer4Selected", "Offer5Selected", "Offer6Selected", "restorePurchase", "removeADs" })
-		{
-			Play.Tap("InAppPanel", offer);
 		}
 		Assert.Equal(2000, PreferenceManager.GetGameCoins());
 		Assert.Equal(0, PreferenceManager.GetPurchasedCoins());

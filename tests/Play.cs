@@ -65,12 +65,17 @@ static class Play
 		Host.Step();
 	}
 
-	/// <summary>What a scene button does: its message to the object that handles it, then two frames (a level it
-	/// asks for is loaded at the end of the first and starts in the second).</summary>
+	/// <summary>A button, as the example's `tap` presses it: only a button the screen has, then two frames (a level
+	/// it asks for is loaded at the end of the first and starts in the second).</summary>
 	public static void Tap(string obj, string message)
 	{
-		GameObject.Find(obj).SendMessage(message);
-		Host.Step();
+		Program.Command("tap " + obj + " " + message);
+	}
+
+	/// <summary>What a won level does: the HUD shows the level complete panel.</summary>
+	public static void Win()
+	{
+		GameObject.Find("HUD").GetComponent<HUDScript>().showLevelCompletePanel();
 		Host.Step();
 	}
 
