@@ -372,7 +372,7 @@ public static partial class Layouts
 		GameObject driver = Build.Obj("driver", go, 0, 20);
 		Build.Add<tk2dSprite>(Build.Obj("head", driver, 0, 15));
 		GameObject blast = Build.Obj("blast", go);
-		blast.AddComponent<tk2dSpriteAnimator>();
+		Build.Clip(blast.AddComponent<tk2dSpriteAnimator>(), "Blast", 8, 15);
 		blast.SetActive(false);
 		Part("enemytostick", go, 0, 20, 30, 40).AddComponent<BikerKillerScript>();
 		bike.driver = driver;

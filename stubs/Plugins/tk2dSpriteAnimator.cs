@@ -1,7 +1,7 @@
 // Replacement for the 2D Toolkit sprite animator (tk2dSpriteAnimator, tk2dSpriteAnimationClip,
 // tk2dSpriteAnimationFrame), written from the game's calls: it plays a named clip from Clips (set by the host) on
 // scaled time, raises AnimationEventTriggered for frames carrying an eventInfo and AnimationCompleted at the end
-// of a clip that does not loop. Nothing is drawn.
+// of the clip. A clip it does not hold plays nothing: Play logs a line. Nothing is drawn.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -41,7 +41,10 @@ public class tk2dSpriteAnimator : MonoBehaviour
 	{
 		tk2dSpriteAnimationClip clip = Clips.Find(c => c.name == name);
 		if (clip == null)
-			clip = new tk2dSpriteAnimationClip { name = name, frames = new[] { new tk2dSpriteAnimationFrame() } };
+		{
+			Debug.Log("tk2dSpriteAnimator on " + gameObject.name + " has no clip " + name);
+			return;
+		}
 		Begin(clip, 0f);
 	}
 
