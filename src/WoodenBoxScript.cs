@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A wooden box on a "GlassWall" tagged object; a bullet hit breaks it the way MirrorScript breaks
-/// glass.
+/// glass: the sprite goes clear, the sound plays and the box goes off two seconds later. Until then it
+/// still stops shots.
 /// </summary>
 public class WoodenBoxScript : MonoBehaviour {
 
@@ -15,15 +16,11 @@ public class WoodenBoxScript : MonoBehaviour {
 		{
 			isBroken = true;
 
-			// Alpha zero hides the sprite at once and the collider is switched off so later bullets
-			// pass; the object is deactivated two seconds later, after the sound.
+			// Alpha zero hides the sprite at once while the sound plays; the object is deactivated
+			// two seconds later.
 			gameObject.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);
-			collider.enabled = false;
 			Invoke("disableGO", 2);
-			if (audio != null)
-			{
-				audio.Play();
-			}
+			audio.Play();
 		}
 	}
 
