@@ -9,12 +9,7 @@ public class iTween : MonoBehaviour
 {
 	public enum EaseType
 	{
-		easeInQuad, easeOutQuad, easeInOutQuad, easeInCubic, easeOutCubic, easeInOutCubic,
-		easeInQuart, easeOutQuart, easeInOutQuart, easeInQuint, easeOutQuint, easeInOutQuint,
-		easeInSine, easeOutSine, easeInOutSine, easeInExpo, easeOutExpo, easeInOutExpo,
-		easeInCirc, easeOutCirc, easeInOutCirc, linear, spring,
-		easeInBounce, easeOutBounce, easeInOutBounce, easeInBack, easeOutBack, easeInOutBack,
-		easeInElastic, easeOutElastic, easeInOutElastic, punch
+		easeInCubic, easeOutCubic, easeOutExpo, linear, easeOutBounce
 	}
 
 	public enum LoopType { none, loop, pingPong }
@@ -338,27 +333,10 @@ public class iTween : MonoBehaviour
 	{
 		switch (type)
 		{
-			case EaseType.easeInQuad: return t * t;
-			case EaseType.easeOutQuad: return 1f - (1f - t) * (1f - t);
-			case EaseType.easeInOutQuad: return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
 			case EaseType.easeInCubic: return t * t * t;
 			case EaseType.easeOutCubic: return 1f - Mathf.Pow(1f - t, 3f);
-			case EaseType.easeInOutCubic: return t < 0.5f ? 4f * t * t * t : 1f - 4f * Mathf.Pow(1f - t, 3f);
-			case EaseType.easeInQuart: return Mathf.Pow(t, 4f);
-			case EaseType.easeOutQuart: return 1f - Mathf.Pow(1f - t, 4f);
-			case EaseType.easeInQuint: return Mathf.Pow(t, 5f);
-			case EaseType.easeOutQuint: return 1f - Mathf.Pow(1f - t, 5f);
-			case EaseType.easeInSine: return 1f - Mathf.Cos(t * Mathf.PI / 2f);
-			case EaseType.easeOutSine: return Mathf.Sin(t * Mathf.PI / 2f);
-			case EaseType.easeInOutSine: return (1f - Mathf.Cos(t * Mathf.PI)) / 2f;
-			case EaseType.easeInExpo: return t <= 0f ? 0f : Mathf.Pow(2f, 10f * (t - 1f));
 			case EaseType.easeOutExpo: return t >= 1f ? 1f : 1f - Mathf.Pow(2f, -10f * t);
-			case EaseType.easeInCirc: return 1f - Mathf.Sqrt(1f - t * t);
-			case EaseType.easeOutCirc: return Mathf.Sqrt(1f - (1f - t) * (1f - t));
-			case EaseType.easeInBounce: return 1f - Bounce(1f - t);
 			case EaseType.easeOutBounce: return Bounce(t);
-			case EaseType.spring:
-				return t >= 1f ? 1f : 1f - Mathf.Cos(t * Mathf.PI * 2.5f) * Mathf.Pow(1f - t, 2.2f);
 			default: return t;
 		}
 	}
