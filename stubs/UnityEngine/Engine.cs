@@ -406,6 +406,7 @@ namespace UnityEngine
                 RunInvokes();
                 Physics.Step();
                 CallAll(snapshot, "LateUpdate");
+                GUI.labels.Clear();
                 CallAll(snapshot, "OnGUI");
                 atEndOfFrame = true;
                 RunCoroutines(true);

@@ -39,6 +39,7 @@ namespace UnityEngine
             Physics.contacts.Clear();
             Application.level = "";
             Application.lastUrl = null;
+            GUI.labels.Clear();
             Random.rng = new System.Random(0);
         }
 
@@ -99,6 +100,9 @@ namespace UnityEngine
         }
 
         public static string LastOpenedURL => Application.lastUrl;
+
+        /// <summary>The texts of the labels drawn in the last frame's OnGUI pass, in draw order.</summary>
+        public static IEnumerable<string> Labels => GUI.labels.ToArray();
 
         /// <summary>Active and inactive objects in the scene (not prefabs), in creation order.</summary>
         public static IEnumerable<GameObject> SceneObjects

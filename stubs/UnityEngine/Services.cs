@@ -1,6 +1,6 @@
 // Stand-in for the Unity 4 engine (not Unity's code): Time, Input, Screen, Application, Resources, PlayerPrefs
-// (in memory), Debug (standard output), GUI, and plain-state components (AudioSource, TextMesh, Renderer,
-// Material). No sound, no drawing.
+// (in memory), Debug (standard output), GUI (the last frame's labels), and plain-state components (AudioSource,
+// TextMesh, Renderer, Material). No sound, no drawing.
 using System;
 using System.Collections.Generic;
 
@@ -92,7 +92,8 @@ namespace UnityEngine
 
     public static class GUI
     {
-        public static void Label(Rect position, string text, GUIStyle style) { }
+        internal static readonly List<string> labels = new List<string>(); // drawn in the last OnGUI pass
+        public static void Label(Rect position, string text, GUIStyle style) => labels.Add(text);
     }
 
     public class AudioSource : Behaviour
