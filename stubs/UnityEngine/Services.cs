@@ -1,6 +1,6 @@
-// Stand-in for the Unity 4 engine (not Unity's code): Time, Input, Screen, Application, Resources, PlayerPrefs
-// (in memory), Debug (standard output), GUI (the last frame's labels), and plain-state components (AudioSource,
-// TextMesh, Renderer, Material). No sound, no drawing.
+// Stand-in for the Unity 4 engine (not Unity's code): Time, Input, Screen, Application (OpenURL logs the address),
+// Resources, PlayerPrefs (in memory), Debug (standard output), GUI (the last frame's labels), and plain-state
+// components (AudioSource, TextMesh, Renderer, Material). No sound, no drawing.
 using System;
 using System.Collections.Generic;
 
@@ -61,7 +61,11 @@ namespace UnityEngine
         public static RuntimePlatform platform => RuntimePlatform.Android;
         public static void LoadLevel(string name) => Engine.RequestLoad(name, false);
         public static void LoadLevelAdditive(string name) => Engine.RequestLoad(name, true);
-        public static void OpenURL(string url) => lastUrl = url;
+        public static void OpenURL(string url)
+        {
+            lastUrl = url;
+            Debug.Log("OpenURL: " + url);
+        }
     }
 
     public static class Resources
