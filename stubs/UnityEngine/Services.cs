@@ -50,7 +50,7 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13
+        IPhonePlayer = 8, Android = 11
     }
 
     public static class Application
@@ -122,7 +122,7 @@ namespace UnityEngine
         internal Color m_Color = Color.white;
         internal readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
         internal Material() { m_name = "Default-Material"; }
-        public Material(Material source)
+        internal Material(Material source)
         {
             m_name = source.m_name;
             m_Color = source.m_Color;
@@ -135,10 +135,8 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        [SerializeField] internal bool m_Enabled = true;
         [SerializeField] internal Material m_Material;
         bool ownMaterial;
-        public bool enabled { get => m_Enabled; set => m_Enabled = value; }
         /// <summary>Like Unity: the first read gives this renderer its own copy of the shared material.</summary>
         public Material material
         {
