@@ -31,7 +31,7 @@ namespace UnityEngine
             set => lr = m_parent is null ? value : Quaternion.Inverse(m_parent.rotation) * value;
         }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 lossyScale => m_parent is null ? ls : Vector3.Scale(m_parent.lossyScale, ls);
+        internal Vector3 lossyScale => m_parent is null ? ls : Vector3.Scale(m_parent.lossyScale, ls);
 
         internal Vector3 TransformPoint(Vector3 p)
         {
@@ -48,7 +48,7 @@ namespace UnityEngine
 
         public Transform parent { get => m_parent; set => SetParent(value, true); }
 
-        public void SetParent(Transform p, bool worldPositionStays = true)
+        internal void SetParent(Transform p, bool worldPositionStays = true)
         {
             if (p is null || p.m_destroyed) p = null;
             if (ReferenceEquals(p, m_parent)) return;
@@ -69,12 +69,12 @@ namespace UnityEngine
             Engine.Refresh(m_gameObject);
         }
 
-        public Transform root { get { Transform t = this; while (!(t.m_parent is null)) t = t.m_parent; return t; } }
+        internal Transform root { get { Transform t = this; while (!(t.m_parent is null)) t = t.m_parent; return t; } }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
         /// <summary>Direct child by name ("a/b" walks down); inactive children included.</summary>
-        public Transform Find(string name)
+        internal Transform Find(string name)
         {
             Transform t = this;
             foreach (string part in name.Split('/'))
@@ -91,7 +91,7 @@ namespace UnityEngine
 
         public void Translate(Vector3 translation) => position += rotation * translation;
         public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
-        public void Rotate(Vector3 eulerAngles) => lr = lr * Quaternion.Euler(eulerAngles);
+        internal void Rotate(Vector3 eulerAngles) => lr = lr * Quaternion.Euler(eulerAngles);
         public void Rotate(float xAngle, float yAngle, float zAngle) => Rotate(new Vector3(xAngle, yAngle, zAngle));
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
         {
