@@ -1,5 +1,5 @@
 // Stand-in for the Unity 4 engine (not Unity's code): plain box physics and the camera. A collider is an
-// axis-aligned box (centre = world position + center, half extents = size * |world scale| / 2 on x and y);
+// axis-aligned box (centre = world position, half extents = size * |world scale| / 2 on x and y);
 // rigidbodies move by velocity and bounce off colliders that have none; overlaps raise trigger / collision messages; raycasts pick the box under the
 // ray's x/y nearest the camera (lowest z). The camera maps one screen pixel to one world unit, its position
 // being the world point of the screen's bottom-left corner.
@@ -8,26 +8,24 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+    public enum ForceMode { Impulse = 1 }
 
     public class Collider : Component
     {
         [SerializeField] internal bool m_Enabled = true;
         [SerializeField] internal bool m_IsTrigger;
         [SerializeField] internal Vector3 m_Size = Vector3.one;
-        [SerializeField] internal Vector3 m_Center;
 
         public bool enabled { get => m_Enabled; set => m_Enabled = value; }
         public bool isTrigger { get => m_IsTrigger; set => m_IsTrigger = value; }
         public Vector3 size { get => m_Size; set => m_Size = value; }
-        public Vector3 center { get => m_Center; set => m_Center = value; }
 
         internal bool Eligible => !m_destroyed && !beingDestroyed && m_Enabled && m_gameObject.Live;
 
         internal void Box(out Vector3 c, out Vector3 e)
         {
             Vector3 s = transform.lossyScale;
-            c = transform.position + m_Center;
+            c = transform.position;
             e = new Vector3(m_Size.x * Math.Abs(s.x) / 2f, m_Size.y * Math.Abs(s.y) / 2f, m_Size.z * Math.Abs(s.z) / 2f);
         }
 
@@ -75,24 +73,14 @@ namespace UnityEngine
         public void AddForce(Vector3 force, ForceMode mode)
         {
             float m = m_Mass > 0f ? m_Mass : 1f;
-            switch (mode)
-            {
-                case ForceMode.Impulse: velocity += force / m; break;
-                case ForceMode.VelocityChange: velocity += force; break;
-                case ForceMode.Acceleration: velocity += force * Time.deltaTime; break;
-                default: velocity += force * Time.deltaTime / m; break;
-            }
+            velocity += force / m; // an impulse, the only mode there is
         }
-        public void AddForce(Vector3 force) => AddForce(force, ForceMode.Force);
     }
 
     public class Collision
     {
         internal Collider m_collider;
-        public Collider collider => m_collider;
         public GameObject gameObject => m_collider.m_gameObject;
-        public Transform transform => m_collider.transform;
-        public Rigidbody rigidbody => m_collider.AttachedRigidbody;
     }
 
     public static class Physics
@@ -103,7 +91,7 @@ namespace UnityEngine
         static (Collider, Collider) Key(Collider a, Collider b) => a.instanceId < b.instanceId ? (a, b) : (b, a);
 
         public static void IgnoreCollision(Collider collider1, Collider collider2) => IgnoreCollision(collider1, collider2, true);
-        public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore)
+        internal static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore)
         {
             if (collider1 is null || collider2 is null) return;
             var k = Key(collider1, collider2);
