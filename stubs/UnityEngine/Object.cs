@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
+    internal enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
@@ -42,7 +42,7 @@ namespace UnityEngine
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
         public static Object Instantiate(Object original) => Engine.Instantiate(original, false, default, default);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Instantiate(original, true, position, rotation);
+        internal static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Instantiate(original, true, position, rotation);
         public static void Destroy(Object obj) => Engine.QueueDestroy(obj, 0f);
         public static void Destroy(Object obj, float t) => Engine.QueueDestroy(obj, t);
         public static void DontDestroyOnLoad(Object target)
@@ -109,10 +109,10 @@ namespace UnityEngine
         internal bool InScene => !m_destroyed && !m_transform.root.gameObject.isPrefab;
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-        public Component AddComponent(Type componentType) => Engine.AddComponent(this, componentType, true);
+        internal Component AddComponent(Type componentType) => Engine.AddComponent(this, componentType, true);
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        public Component GetComponent(Type type)
+        internal Component GetComponent(Type type)
         {
             foreach (Component c in components)
                 if (!c.m_destroyed && type.IsInstanceOfType(c)) return c;
@@ -124,7 +124,7 @@ namespace UnityEngine
                 if (!c.m_destroyed && c.GetType().Name == type) return c;
             return null;
         }
-        public T[] GetComponents<T>()
+        internal T[] GetComponents<T>()
         {
             var list = new List<T>();
             foreach (Component c in components)
@@ -140,7 +140,7 @@ namespace UnityEngine
 
         public void SendMessage(string methodName) => Engine.SendMessage(this, methodName, null, false, true);
         public void SendMessage(string methodName, object value) => Engine.SendMessage(this, methodName, value, true, true);
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        internal void SendMessage(string methodName, object value, SendMessageOptions options)
             => Engine.SendMessage(this, methodName, value, true, options == SendMessageOptions.RequireReceiver);
 
         public static GameObject Find(string name)
@@ -171,9 +171,7 @@ namespace UnityEngine
 
         public GameObject gameObject => m_gameObject;
         public Transform transform => m_gameObject?.m_transform;
-        public string tag { get => m_gameObject.tag; set => m_gameObject.tag = value; }
         public T GetComponent<T>() => m_gameObject.GetComponent<T>();
-        public Component GetComponent(string type) => m_gameObject.GetComponent(type);
 
         public Collider collider => m_gameObject.collider;
         public AudioSource audio => m_gameObject.audio;
