@@ -19,11 +19,10 @@ public static class MoPubAndroid
 {
 	public static bool BannerShown;
 	public static readonly List<string> InterstitialsRequested = new List<string>();
-	public static int InterstitialsShown; // times a show was asked (none is ready, so nothing appears)
 
 	public static void Reset()
 	{
-		BannerShown = false; InterstitialsRequested.Clear(); InterstitialsShown = 0;
+		BannerShown = false; InterstitialsRequested.Clear();
 	}
 
 	public static void createBanner(string adUnitId, MoPubAdPlacement position)
@@ -47,6 +46,5 @@ public static class MoPubAndroid
 	public static void showInterstitalAd()
 	{
 		Debug.Log("MoPub: interstitial show asked (none ready)");
-		InterstitialsShown++;
 	}
 }

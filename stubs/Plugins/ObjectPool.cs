@@ -48,7 +48,7 @@ public static class ObjectPool
 		return obj;
 	}
 
-	public static void Recycle<T>(T obj) where T : Component
+	internal static void Recycle<T>(T obj) where T : Component
 	{
 		KeyValuePair<Component, Component> entry;
 		if (!spawned.TryGetValue(obj.gameObject, out entry))

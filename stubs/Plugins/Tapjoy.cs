@@ -1,5 +1,5 @@
 // Stand-in for the Tapjoy service (TapjoyPlugin, TapjoyPluginAndroid), written from the game's calls.
-// It logs and records the connect requests; a connect never succeeds (no event is raised).
+// It logs the connect requests; a connect never succeeds (no event is raised).
 using System;
 using UnityEngine;
 
@@ -10,37 +10,24 @@ public static class TapjoyPlugin
 	public static event Action connectCallFailed;
 #pragma warning restore 67
 
-	public static int ConnectRequests;
-	public static string CallbackHandler;
-
-	public static void Reset()
-	{
-		ConnectRequests = 0; CallbackHandler = null;
-	}
-
 	public static void EnableLogging(bool enable)
 	{
 	}
 
 	public static void SetCallbackHandler(string handlerName)
 	{
-		CallbackHandler = handlerName;
 	}
 
 	public static void RequestTapjoyConnect(string appID, string secretKey)
 	{
 		Debug.Log("Tapjoy: connect requested (no service here)");
-		ConnectRequests++;
 	}
 }
 
 public static class TapjoyPluginAndroid
 {
-	public static int ConnectRequests;
-
 	public static void RequestTapjoyConnect(string appID, string secretKey)
 	{
 		Debug.Log("Tapjoy (Android): connect requested (no service here)");
-		ConnectRequests++;
 	}
 }

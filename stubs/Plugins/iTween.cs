@@ -49,7 +49,7 @@ public class iTween : MonoBehaviour
 		MoveFrom(target, Hash("position", position, "time", time));
 	}
 
-	public static void MoveFrom(GameObject target, Hashtable args)
+	internal static void MoveFrom(GameObject target, Hashtable args)
 	{
 		iTween tween = Launch(target, args, Kind.MoveTo);
 		Vector3 current = tween.ReadPosition();
