@@ -147,7 +147,7 @@ public static class Program
 		return float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f);
 	}
 
-	/// <summary>The loaded level, every shown text and the saved cash and coins.</summary>
+	/// <summary>The loaded level, every shown text, the labels drawn in the last frame and the saved cash and coins.</summary>
 	static void Show()
 	{
 		Console.WriteLine("level " + Application.loadedLevelName);
@@ -158,6 +158,10 @@ public static class Program
 			{
 				Console.WriteLine("text " + go.name + ": " + text.text);
 			}
+		}
+		foreach (string label in Host.Labels)
+		{
+			Console.WriteLine("label " + label);
 		}
 		Console.WriteLine("cash " + PreferenceManager.GetCash() + " coins " + PreferenceManager.GetGameCoins());
 	}
