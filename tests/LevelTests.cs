@@ -105,8 +105,9 @@ public class LevelTests
 		for (float t = 0; t < 0.5f; t += Frame)
 		{
 			Host.Step();
-			Assert.InRange(GameObject.FindGameObjectsWithTag("Bullet").Length, 0, flying);
-			flying = GameObject.FindGameObjectsWithTag("Bullet").Length;
+			int now = GameObject.FindGameObjectsWithTag("Bullet").Length;
+			Assert.InRange(now, 0, flying);
+			flying = now;
 		}
 
 		Play.Tap("HUD", "onRefillBullets");
