@@ -54,7 +54,7 @@ public class UpgradeDataScript : MonoBehaviour
         totalCoins.text = PreferenceManager.GetGameCoins().ToString();
 
         itemToUpgrade = PreferenceManager.getBulletDamage();
-        CoinsForBulletDamage.text = itemToUpgrade.getRequiredCoins().ToString();
+        CoinsForBulletDamage.text = itemToUpgrade.getCurrentLevel() >= itemToUpgrade.getMaxLevel() ? "MAX" : itemToUpgrade.getRequiredCoins().ToString();
         BulletDamageLevel.text = itemToUpgrade.getCurrentLevel().ToString();
         bulletDamageCurrentLevel = itemToUpgrade.getCurrentLevel();
         // The bar's x scale is currentLevel / maxLevel, and y and z are kept. For example, level 3
@@ -74,13 +74,13 @@ public class UpgradeDataScript : MonoBehaviour
         MaxGernadePayLoadBar.transform.localScale = new Vector3(((float)itemToUpgrade.getCurrentLevel() / (float)itemToUpgrade.getMaxLevel()), MaxGernadePayLoadBar.transform.localScale.y, MaxGernadePayLoadBar.transform.localScale.z);
 
         itemToUpgrade = PreferenceManager.getTrainHealthUpgrade();
-        CoinsForTrainHealthUpgrade.text = itemToUpgrade.getRequiredCoins().ToString();
+        CoinsForTrainHealthUpgrade.text = itemToUpgrade.getCurrentLevel() >= itemToUpgrade.getMaxLevel() ? "MAX" : itemToUpgrade.getRequiredCoins().ToString();
         TrainHealthUpgradeLevel.text = itemToUpgrade.getCurrentLevel().ToString();
         trainHealthUpgradeCurrentLevel = itemToUpgrade.getCurrentLevel();
         TrainHealthUpgradeBar.transform.localScale = new Vector3(((float)itemToUpgrade.getCurrentLevel() / (float)itemToUpgrade.getMaxLevel()), TrainHealthUpgradeBar.transform.localScale.y, TrainHealthUpgradeBar.transform.localScale.z);
 
         itemToUpgrade = PreferenceManager.getRateOfFire();
-        CoinsForRateOfFire.text = itemToUpgrade.getRequiredCoins().ToString();
+        CoinsForRateOfFire.text = itemToUpgrade.getCurrentLevel() >= itemToUpgrade.getMaxLevel() ? "MAX" : itemToUpgrade.getRequiredCoins().ToString();
         RateOfFireLevel.text = itemToUpgrade.getCurrentLevel().ToString();
         rateOfFireUpgradeCurrentLevel = itemToUpgrade.getCurrentLevel();
         RateOfFireBar.transform.localScale = new Vector3(((float)itemToUpgrade.getCurrentLevel() / (float)itemToUpgrade.getMaxLevel()), RateOfFireBar.transform.localScale.y, RateOfFireBar.transform.localScale.z);
@@ -206,7 +206,7 @@ public class UpgradeDataScript : MonoBehaviour
         }
         itemToUpgrade = PreferenceManager.getTrainHealthUpgrade();
         // The test uses the item's stored requiredCoins. Each purchase sets that to the price of
-        // the level just reached.
+        // the next level.
         if (PreferenceManager.GetGameCoins() >= itemToUpgrade.getRequiredCoins())
         {
             if (itemToUpgrade.getCurrentLevel() < itemToUpgrade.getMaxLevel())
@@ -226,9 +226,9 @@ public class UpgradeDataScript : MonoBehaviour
                 CoinsForTrainHealthUpgrade.text = text;
                 TrainHealthUpgradeLevel.text = itemToUpgrade.getCurrentLevel().ToString();
                 TrainHealthUpgradeBar.transform.localScale = new Vector3(((float)itemToUpgrade.getCurrentLevel() / (float)itemToUpgrade.getMaxLevel()), TrainHealthUpgradeBar.transform.localScale.y, TrainHealthUpgradeBar.transform.localScale.z);
-                // The price of the level just reached is stored and then deducted. For example,
-                // going from level 1 to 2 deducts 8800 and shows 31000 as the next price.
-                itemToUpgrade.setRequiredCoins(getValueforTrainHealthUpgrade(itemToUpgrade.getCurrentLevel()));
+                // The next price is stored and the price of the level just reached is deducted. For
+                // example, going from level 1 to 2 deducts 8800 and stores 31000 as the next price.
+                itemToUpgrade.setRequiredCoins(tempValue);
                 PreferenceManager.setTrainHealthUpgrade(itemToUpgrade);
                 // Coins go into addGameCoins as a negative amount, so the saved total drops by
                 // that price.
@@ -276,7 +276,7 @@ public class UpgradeDataScript : MonoBehaviour
                 CoinsForRateOfFire.text = text;
                 RateOfFireLevel.text = itemToUpgrade.getCurrentLevel().ToString();
                 RateOfFireBar.transform.localScale = new Vector3(((float)itemToUpgrade.getCurrentLevel() / (float)itemToUpgrade.getMaxLevel()), RateOfFireBar.transform.localScale.y, RateOfFireBar.transform.localScale.z);
-                itemToUpgrade.setRequiredCoins(getValueforRateOfFire(itemToUpgrade.getCurrentLevel()));
+                itemToUpgrade.setRequiredCoins(tempValue);
                 PreferenceManager.setRateOfFire(itemToUpgrade);
                 PreferenceManager.addGameCoins(-getValueforRateOfFire(itemToUpgrade.getCurrentLevel()));
                 totalCoins.text = PreferenceManager.GetGameCoins().ToString();
@@ -319,7 +319,7 @@ public class UpgradeDataScript : MonoBehaviour
                 CoinsForBulletDamage.text = text;
                 BulletDamageLevel.text = itemToUpgrade.getCurrentLevel().ToString();
                 BulletDamageBar.transform.localScale = new Vector3(((float)itemToUpgrade.getCurrentLevel() / (float)itemToUpgrade.getMaxLevel()), BulletDamageBar.transform.localScale.y, BulletDamageBar.transform.localScale.z);
-                itemToUpgrade.setRequiredCoins(getValueforBulletDamage(itemToUpgrade.getCurrentLevel()));
+                itemToUpgrade.setRequiredCoins(tempValue);
                 PreferenceManager.setBulletDamage(itemToUpgrade);
                 PreferenceManager.addGameCoins(-getValueforBulletDamage(itemToUpgrade.getCurrentLevel()));
                 totalCoins.text = PreferenceManager.GetGameCoins().ToString();
