@@ -74,8 +74,7 @@ public class LevelCompleteScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Runs from Start and again from animateGameObjectData, so every step here, including the cash
-	/// award and the leveCounter increment, happens once per call.
+	/// Runs once, from Start, so the cash award and the leveCounter increment happen once a level.
 	/// </summary>
 	void setLevelCompleteData(){
 		
@@ -254,7 +253,6 @@ public class LevelCompleteScript : MonoBehaviour {
 	/// z 1 to z -2 on the way.
 	/// </summary>
 	IEnumerator animateGameObjectData () {
-		setLevelCompleteData();
 		this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x+900,this.gameObject.transform.position.y,1);
 		iTween.MoveTo(this.transform.gameObject, new Vector3(this.gameObject.transform.position.x-900,this.gameObject.transform.position.y,-2), 1);
 		yield return new WaitForSeconds(1);

@@ -38,9 +38,9 @@ public class PreferenceManager {
 
 	public static void saveHunterWeaponCount(int count)
 	{
-		// Adds to the stored count rather than overwriting it; on a fresh install the base is -1,
-		// so adding 3 stores 2.
-		PlayerPrefs.SetInt (PreferenceManager.SharedPreference.HUNTER_WEAPON, getHunterWeaponCount() + count);
+		// Adds to the stored count rather than overwriting it; on a fresh install the base is 0,
+		// so adding 3 stores 3.
+		PlayerPrefs.SetInt (PreferenceManager.SharedPreference.HUNTER_WEAPON, PlayerPrefs.GetInt (PreferenceManager.SharedPreference.HUNTER_WEAPON, 0) + count);
 	}
 
 	public static int getHunterWeaponCount()
@@ -216,11 +216,11 @@ public class PreferenceManager {
 	}
 	public static void addFuelCount(int fuelCount)
 	{
-		PlayerPrefs.SetInt(PreferenceManager.SharedPreference.GAME_FUEL, GetFuelCount() + fuelCount);
+		PlayerPrefs.SetInt(PreferenceManager.SharedPreference.GAME_FUEL, PlayerPrefs.GetInt(PreferenceManager.SharedPreference.GAME_FUEL, 0) + fuelCount);
 	}
 	public static int GetFuelCount()
 	{
-		// Returns -1 until a value has been stored, so the first addFuelCount(5) stores 4.
+		// Returns -1 until a value has been stored; addFuelCount starts from 0.
 		return PlayerPrefs.GetInt(PreferenceManager.SharedPreference.GAME_FUEL, -1);
 	}
 	
@@ -238,8 +238,8 @@ public class PreferenceManager {
 		
 		if(GrenadeCount == -1)
 		{	
-			// With no grenade count stored, the coin balance is returned instead.
-			return GetGameCoins(); 
+			// With no grenade count stored there are no grenades.
+			return 0; 
 		}
 		
 		return GrenadeCount;
@@ -289,8 +289,8 @@ public class PreferenceManager {
 
 	public static void setToTalKilledEnemies()
 	{
-		// Stores 0 plus Constant.totalEnemies; the value already saved is not added in.
-		PlayerPrefs.SetInt ("TOTAL_KILLED_ENEMIES", TOTAL_KILLED_ENEMIES+Constant.totalEnemies);
+		// Adds Constant.totalEnemies to the value already saved.
+		PlayerPrefs.SetInt ("TOTAL_KILLED_ENEMIES", totalKilledEnemies()+Constant.totalEnemies);
 	}
 
 	public static int getPlayedLevels()
@@ -300,9 +300,8 @@ public class PreferenceManager {
 
 	public static void setPlayedLevel()
 	{
-		// The counter lives in a static field that starts at 0 each run, so the first call after
-		// launch stores 1 regardless of the saved total.
-		TOTAL_PLAYED_LEVELS = TOTAL_PLAYED_LEVELS + 1;
+		// The counter starts from the saved total, so it keeps counting across runs.
+		TOTAL_PLAYED_LEVELS = getPlayedLevels() + 1;
 		PlayerPrefs.SetInt ("TOTAL_PLAYED_LEVELS", TOTAL_PLAYED_LEVELS);
 	}
 

@@ -124,6 +124,10 @@ public class StoreScript : MonoBehaviour
 
     public void OnBuyPressed()
     {
+        if (!this.isHunterWeapon())
+        {
+            return;
+        }
         if (PreferenceManager.GetCash() >= Constant.Store.COST_HUNTER)
         {
             PreferenceManager.addCash(-Constant.Store.COST_HUNTER);

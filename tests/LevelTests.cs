@@ -205,12 +205,12 @@ public class LevelTests
 		RunUntil(() => Target() != null, 6);
 		GameObject car = Target();
 		EnemyBO bo = car.GetComponent<EnemyBO>();
-		Assert.Equal("2", Play.Text("HunterCount"));
+		Assert.Equal("3", Play.Text("HunterCount"));
 		Play.Tap("HUD", "onHunterPressed");
-		Assert.Equal("1", Play.Text("HunterCount"));
+		Assert.Equal("2", Play.Text("HunterCount"));
 		// A second press before the launcher is back (2 s) is ignored.
 		Play.Tap("HUD", "onHunterPressed");
-		Assert.Equal("1", Play.Text("HunterCount"));
+		Assert.Equal("2", Play.Text("HunterCount"));
 		Assert.NotNull(GameObject.Find("HunterMissile(Clone)"));
 		RunUntil(() => bo.getEnemyCurrentHealth() < 130, 5);
 		Assert.Equal(130 - Constant.bulletDamage(), bo.getEnemyCurrentHealth());
@@ -218,6 +218,8 @@ public class LevelTests
 
 		Hunt(() => !car.collider.enabled, 5);
 		Host.Run(1f);
+		Play.Tap("HUD", "onHunterPressed");
+		Host.Run(2f);
 		Play.Tap("HUD", "onHunterPressed");
 		Assert.Equal("0", Play.Text("HunterCount"));
 		Host.Run(2f);
@@ -278,6 +280,9 @@ public class LevelTests
 	{
 		Play.Level(1, 1);
 		Assert.False(PreferenceManager.GetIsLevelComplete(1, 2));
+		// What an earlier run saved.
+		PlayerPrefs.SetInt("TOTAL_PLAYED_LEVELS", 1);
+		PlayerPrefs.SetInt("TOTAL_KILLED_ENEMIES", 48);
 		Hunt(() => GameObject.Find("LevelCompletePanel") != null, 25);
 		Host.Run(0.4f);
 		int halfway = int.Parse(Play.Text("levelBonus"));
@@ -292,6 +297,10 @@ public class LevelTests
 		Assert.True(PreferenceManager.GetIsLevelComplete(1, 2));
 		Assert.False(PreferenceManager.GetIsLevelComplete(1, 3));
 		Assert.Contains("ACHIEVEMENT_ID_PLACEHOLDER_6", AchievementController.Unlocked);
+		// The totals grow once a level.
+		Assert.Equal(1, Constant.leveCounter);
+		Assert.Equal(2, PreferenceManager.getPlayedLevels());
+		Assert.Equal(48 + Constant.totalEnemies, PreferenceManager.totalKilledEnemies());
 
 		Play.Tap("LevelCompletePanel", "onNextPressed");
 		Assert.Equal("ep1lvl2", Application.loadedLevelName);

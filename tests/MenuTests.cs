@@ -52,8 +52,8 @@ public class MenuTests
 		Assert.Equal(1, PreferenceManager.getRateOfFire().getCurrentLevel());
 		Assert.Equal(6500, PreferenceManager.getRateOfFire().getRequiredCoins());
 		Assert.Equal(11, PreferenceManager.getRateOfFire().getMaxLevel());
-		// Three missiles added to the "never saved" -1.
-		Assert.Equal(2, PreferenceManager.getHunterWeaponCount());
+		// Three missiles on the first run.
+		Assert.Equal(3, PreferenceManager.getHunterWeaponCount());
 		Assert.Contains("game_launch", PlayHaven.PlayHavenManager.instance.Requests);
 		Assert.Equal("GameState(Clone)", GameObject.FindGameObjectWithTag("GameState").name);
 
@@ -69,7 +69,7 @@ public class MenuTests
 		Play.Tap("MainMenu", "ButtonPlayPresssed");
 		Play.Tap("LevelMenu", "BackButtonPresses");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
-		Assert.Equal(2, PreferenceManager.getHunterWeaponCount());
+		Assert.Equal(3, PreferenceManager.getHunterWeaponCount());
 		Assert.Single(GameObject.FindGameObjectsWithTag("GameState"));
 	}
 
@@ -290,19 +290,22 @@ public class MenuTests
 		Assert.NotNull(GameObject.Find("BuyButton"));
 		Play.Tap("Store", "OnWeaponSelectPressed");
 		Assert.Equal(Constant.BulletType.CLUSTER, Constant.CurrentBulletType);
+		// Buy on a locked weapon takes no missile's price.
+		Play.Tap("Store", "OnBuyPressed");
+		Assert.Equal("50", Play.Text("CurrentCash"));
 
 		Play.Tap("Store", "OnRightPressed");
 		Play.Tap("Store", "OnRightPressed");
 		Play.Tap("Store", "OnRightPressed");
 		Assert.Equal("Hunter Missile", Play.Text("Heading"));
-		Assert.Equal("You have 2 missiles", Play.Text("HunterCount"));
+		Assert.Equal("You have 3 missiles", Play.Text("HunterCount"));
 		Play.Tap("Store", "OnBuyPressed");
 		Assert.Equal("30", Play.Text("CurrentCash"));
-		Assert.Equal("You have 3 missiles", Play.Text("HunterCount"));
+		Assert.Equal("You have 4 missiles", Play.Text("HunterCount"));
 		Play.Tap("Store", "OnBuyPressed");
 		Play.Tap("Store", "OnBuyPressed");
 		Assert.Equal(10, PreferenceManager.GetCash());
-		Assert.Equal(4, PreferenceManager.getHunterWeaponCount());
+		Assert.Equal(5, PreferenceManager.getHunterWeaponCount());
 		Assert.Null(GameObject.Find("Container"));
 		Assert.NotNull(GameObject.Find("InAppPanel"));
 
@@ -405,7 +408,7 @@ public class MenuTests
 		Play.Tap("Store", "OnRightPressed");
 		Play.Tap("Store", "OnRightPressed");
 		Assert.Equal("30", Play.Text("CurrentCash"));
-		Assert.Equal("You have 3 missiles", Play.Text("HunterCount"));
+		Assert.Equal("You have 4 missiles", Play.Text("HunterCount"));
 	}
 
 	// ---- Rules the jobs rest on ----
@@ -420,6 +423,8 @@ public class MenuTests
 		Assert.Equal(2000, PreferenceManager.GetGameCoins());
 		// Bought coins and game coins are one saved value.
 		Assert.Equal(2000, PreferenceManager.GetCoins());
+		// No grenades until a count is saved.
+		Assert.Equal(0, PreferenceManager.GetGrenadeCount());
 
 		PreferenceManager.addCash(-80);
 		Assert.Equal(0, PreferenceManager.GetCash());
@@ -471,40 +476,42 @@ public class MenuTests
 	{
 		Play.Start();
 		OpenUpgrades();
-		PreferenceManager.addGameCoins(2100000 - 2000);
 
-		// Five buys take bullet damage to its max of 6: 10000 + 36000 + 96000 + 280000 + 800000.
-		string[] shown = new string[] { "36000", "96000", "280000", "800000", "MAX" };
-		for (int i = 0; i < 5; i++)
+		// After a buy each row checks the next level's price: a coin short of it buys nothing.
+		foreach (string row in new[] { "RateOfFire", "BulletDamage", "TrainHealthUpgrade" })
+		{
+			PreferenceManager.addGameCoins(100000);
+			Play.Tap("UpgradeMenu", row + "ButtonAction");
+			PreferenceManager.addGameCoins(int.Parse(Play.Text("CoinsFor" + row)) - 1 - PreferenceManager.GetGameCoins());
+			Play.Tap("UpgradeMenu", row + "ButtonAction");
+			Assert.Equal("2", Play.Text(row + "Level"));
+			Assert.NotNull(GameObject.Find("DialogPanel"));
+			Play.Tap("UpgradeMenu", "DialogNoBtnAction");
+		}
+
+		// Four more buys take bullet damage to its max of 6: 36000 + 96000 + 280000 + 800000.
+		PreferenceManager.addGameCoins(2000000 - PreferenceManager.GetGameCoins());
+		string[] shown = new string[] { "96000", "280000", "800000", "MAX" };
+		for (int i = 0; i < 4; i++)
 		{
 			Play.Tap("UpgradeMenu", "BulletDamageButtonAction");
 			Assert.Equal(shown[i], Play.Text("CoinsForBulletDamage"));
 		}
-		Assert.Equal(2100000 - 1222000, PreferenceManager.GetGameCoins());
+		Assert.Equal(2000000 - 1212000, PreferenceManager.GetGameCoins());
 
 		// At max with enough coins: nothing is charged and nothing changes.
 		Play.Tap("UpgradeMenu", "BulletDamageButtonAction");
 		Assert.Equal("MAX", Play.Text("CoinsForBulletDamage"));
 		Assert.Equal("6", Play.Text("BulletDamageLevel"));
-		Assert.Equal(878000, PreferenceManager.GetGameCoins());
+		Assert.Equal(788000, PreferenceManager.GetGameCoins());
 		Assert.Null(GameObject.Find("DialogPanel"));
 
-		// The check is against the stored price of the level already bought (8800), not the 31000 the
-		// next level takes; so 9000 coins buy it and the coins stop at 0.
-		Play.Tap("UpgradeMenu", "TrainHealthUpgradeButtonAction");
+		// Opened again, the screen shows the next prices, and MAX at the top level.
+		Play.Tap("UpgradeMenu", "BackButtonPressed");
+		TapAt(160, 360, "LevelMenu", "LevelButtonPress");
+		Assert.Equal("10000", Play.Text("CoinsForRateOfFire"));
 		Assert.Equal("31000", Play.Text("CoinsForTrainHealthUpgrade"));
-		PreferenceManager.addGameCoins(9000 - PreferenceManager.GetGameCoins());
-		Play.Tap("UpgradeMenu", "TrainHealthUpgradeButtonAction");
-		Assert.Equal("3", Play.Text("TrainHealthUpgradeLevel"));
-		Assert.Equal("0", Play.Text("totalCoins"));
-
-		// Short of the stored price the dialog opens, even at max.
-		Play.Tap("UpgradeMenu", "TrainHealthUpgradeButtonAction");
-		Assert.Equal("3", Play.Text("TrainHealthUpgradeLevel"));
-		Assert.NotNull(GameObject.Find("DialogPanel"));
-		Play.Tap("UpgradeMenu", "DialogNoBtnAction");
-		Play.Tap("UpgradeMenu", "BulletDamageButtonAction");
-		Assert.NotNull(GameObject.Find("DialogPanel"));
+		Assert.Equal("MAX", Play.Text("CoinsForBulletDamage"));
 	}
 
 	[Fact]
