@@ -153,7 +153,8 @@ public class AdManager
         {
             try{
             MoPubAndroid.requestInterstitalAd(MP_AllInterstitial);	
-			MoPubAndroid.showInterstitalAd();
+			if (MoPubAndroidManager.INTERSTITIAL_AD_STATE == MoPubAndroidManager.INTERSTITIAL_STATES.IS_READY)
+				MoPubAndroid.showInterstitalAd();
             }catch{}
         }
     }

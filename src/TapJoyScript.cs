@@ -21,12 +21,17 @@ public class TapJoyScript : MonoBehaviour {
 	//Bind the Tapjoy Connect event handlers on awake.
 	void Awake () {
 		print ("Awaking and adding Tapjoy Events"); 
-		// Handlers are added on every Awake and never removed here.
+		// Handlers are added on every Awake and removed in OnDestroy.
 		TapjoyPlugin.connectCallSucceeded += HandleTapjoyConnectSuccess;
 		TapjoyPlugin.connectCallFailed += HandleTapjoyConnectFail;
 	}
 	
 	void onDisable () {
+	}
+
+	void OnDestroy () {
+		TapjoyPlugin.connectCallSucceeded -= HandleTapjoyConnectSuccess;
+		TapjoyPlugin.connectCallFailed -= HandleTapjoyConnectFail;
 	}
 	
 	//Tapjoy Connect call succeed handler.
