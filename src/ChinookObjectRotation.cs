@@ -7,9 +7,8 @@ public class ChinookObjectRotation : MonoBehaviour {
 	public float intensity = 0.5f;
 	// Use this for initialization
 	void Start () {
-		// The quaternion component is used as a starting angle, so rotation starts near 0 and
-		// climbs to the 20 to 30 band.
-		rotation = transform.localRotation.z;		
+		// Starts from the placed z angle (signed, so -5 stays -5) and climbs or falls to the 20 to 30 band.
+		rotation = Mathf.DeltaAngle(0, transform.localEulerAngles.z);		
 	}
 	
 	// Update is called once per frame
@@ -22,6 +21,6 @@ public class ChinookObjectRotation : MonoBehaviour {
 		else if(rotation < 20) {
 			offset = 5;
 		}
-		transform.localRotation = Quaternion.Euler(new Vector3(transform.localRotation.x, transform.localRotation.y, rotation));		
+		transform.localRotation = Quaternion.Euler(new Vector3(transform.localEulerAngles.x, transform.localEulerAngles.y, rotation));		
 	}
 }

@@ -8,8 +8,8 @@ public class MainSceenObjectRotation : MonoBehaviour
     public float intensity = 0.5f;
 	// Use this for initialization
 	void Start () {
-       // Seeds the swing angle from the quaternion z component, not an Euler angle.
-       rotation  = transform.localRotation.z;
+       // Seeds the swing angle from the placed z angle, signed, so -5 stays -5 and not 355.
+       rotation  = Mathf.DeltaAngle(0, transform.localEulerAngles.z);
 	}
 	
 	// Update is called once per frame
@@ -27,6 +27,6 @@ public class MainSceenObjectRotation : MonoBehaviour
             offset = 5;
         }
 
-        transform.localRotation = Quaternion.Euler(new Vector3(transform.localRotation.x, transform.localRotation.y, rotation));
+        transform.localRotation = Quaternion.Euler(new Vector3(transform.localEulerAngles.x, transform.localEulerAngles.y, rotation));
 	}
 }

@@ -16,7 +16,7 @@ public class ObjectPositionScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        rotation = transform.localRotation.z;
+        rotation = transform.localEulerAngles.z;
         position = transform.localPosition.x;
         positionY = transform.localPosition.y;
         OrgPositionY = positionY;
@@ -55,7 +55,7 @@ public class ObjectPositionScript : MonoBehaviour
                 PosYOffset = 6;
             }
 
-            transform.localRotation = Quaternion.Euler(new Vector3(transform.localRotation.x, transform.localRotation.y, rotation));
+            transform.localRotation = Quaternion.Euler(new Vector3(transform.localEulerAngles.x, transform.localEulerAngles.y, rotation));
             transform.localPosition = new Vector3(position, positionY, transform.localPosition.z);
         }
     }

@@ -9,7 +9,7 @@ public class PropObjectRotation : MonoBehaviour {
     public float intensity = 0.5f;
     float moveOff = 0.001f;
     void Start () {
-        rotation = transform.localRotation.z;
+        rotation = transform.localEulerAngles.z;
         position = transform.localPosition.x;
     }
     void Update () {
@@ -21,7 +21,7 @@ public class PropObjectRotation : MonoBehaviour {
             // At intensity 0.5 this is 10 degrees and 2.5 units leftward per second.
             rotation -= offset * intensity * Time.deltaTime;
         position -= PosOffset * intensity * Time.deltaTime;
-            transform.localRotation = Quaternion.Euler (new Vector3 (transform.localRotation.x, transform.localRotation.y, rotation));
+            transform.localRotation = Quaternion.Euler (new Vector3 (transform.localEulerAngles.x, transform.localEulerAngles.y, rotation));
             transform.localPosition = new Vector3 (position, transform.localPosition.y, transform.localPosition.z);
         }
     }

@@ -10,7 +10,7 @@ public class PropObjectRotationLeftToRight : MonoBehaviour
     float moveOff = 0.001f;
     void Start()
     {
-        rotation = transform.localRotation.z;
+        rotation = transform.localEulerAngles.z;
         position = transform.localPosition.x;
     }
     void Update()
@@ -24,7 +24,7 @@ public class PropObjectRotationLeftToRight : MonoBehaviour
             // At intensity 0.5 this is 10 degrees and 2.5 units rightward per second.
             rotation += offset * intensity * Time.deltaTime;
             position += PosOffset * intensity * Time.deltaTime;
-            transform.localRotation = Quaternion.Euler(new Vector3(transform.localRotation.x, transform.localRotation.y, rotation));
+            transform.localRotation = Quaternion.Euler(new Vector3(transform.localEulerAngles.x, transform.localEulerAngles.y, rotation));
             transform.localPosition = new Vector3(position, transform.localPosition.y, transform.localPosition.z);
         }
     }

@@ -13,7 +13,7 @@ public class PropObjectRotationVertically : MonoBehaviour
     float moveOff = 0.001f;
     void Start()
     {
-        rotation = transform.localRotation.z;
+        rotation = transform.localEulerAngles.z;
         position = transform.localPosition.x;
         positionY = transform.localPosition.y;
         OrgPositionY = positionY;
@@ -42,7 +42,7 @@ public class PropObjectRotationVertically : MonoBehaviour
                 PosYOffset = 6;
             }
 
-            transform.localRotation = Quaternion.Euler(new Vector3(transform.localRotation.x, transform.localRotation.y, rotation));
+            transform.localRotation = Quaternion.Euler(new Vector3(transform.localEulerAngles.x, transform.localEulerAngles.y, rotation));
             transform.localPosition = new Vector3(position, positionY, transform.localPosition.z);
         }
     }

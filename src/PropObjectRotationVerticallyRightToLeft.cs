@@ -18,9 +18,7 @@ public class PropObjectRotationVerticallyRightToLeft : MonoBehaviour
     private float moveOff= 0.001f;
     private void Start()
     {
-        // This reads the quaternion's z component, not an Euler angle, yet it is later fed to
-        // Quaternion.Euler as degrees.
-        this.rotation = base.transform.localRotation.z;
+        this.rotation = base.transform.localEulerAngles.z;
         this.position = base.transform.localPosition.x;
         this.positionY= base.transform.localPosition.y;
         this.OrgPositionY = this.positionY;
@@ -49,9 +47,7 @@ public class PropObjectRotationVerticallyRightToLeft : MonoBehaviour
             {
                 this.PosYOffset = 6f;
             }
-            // Rotation x and y are also quaternion components passed as degrees, so they stay near
-            // zero only while the prop is unrotated on those axes.
-            base.transform.localRotation = Quaternion.Euler(new Vector3(base.transform.localRotation.x, base.transform.localRotation.y, this.rotation));
+            base.transform.localRotation = Quaternion.Euler(new Vector3(base.transform.localEulerAngles.x, base.transform.localEulerAngles.y, this.rotation));
             base.transform.localPosition = new Vector3(this.position, positionY, base.transform.localPosition.z);
         }
     }

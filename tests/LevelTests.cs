@@ -357,7 +357,14 @@ public class LevelTests
 	[Fact]
 	public void ShotHazardsBlastBreakLiftAndDriftAndAClusterShotSplitsOnLeavingAWall()
 	{
-		Play.Level(1, 2);
+		Play.Start();
+		Constant.CURRENT_LEVEL = 2;
+		Application.LoadLevel("ep1lvl2");
+		Host.Step();
+		// Props placed tilted (40 about y, 30 about z) turn on from their own angle.
+		string[] props = { "PropLeft", "PropBob", "PropPosition", "PropRight", "PropBobRight" };
+		foreach (string p in props) Find(p).transform.localEulerAngles = new Vector3(0, 40, 30);
+		Host.Step();
 		GameObject barrel = Find("Barrel"), blast = Find("BarrelBlast");
 		Press(60, 402);
 		RunUntil(() => !barrel.collider.enabled, 2);
@@ -394,6 +401,12 @@ public class LevelTests
 		Host.Run(1f);
 		Assert.True(Find("PropLeft").transform.localPosition.x < 200f);
 		Assert.True(Find("PropRight").transform.localPosition.x > 760f);
+		foreach (string p in props)
+		{
+			Vector3 e = Find(p).transform.localEulerAngles;
+			Assert.Equal(40f, e.y, 1);
+			Assert.Equal(10f, Mathf.Abs(e.z - 30), 1);
+		}
 
 		// Each shot is two bullets (the turret's gun and its side gun); a cluster bullet leaving a wall adds two more.
 		Play.Start();
@@ -553,6 +566,16 @@ public class LevelTests
 		float y = balloon.transform.position.y;
 		Host.Run(1f);
 		Assert.Equal(y + 50, balloon.transform.position.y, 1);
+
+		// Placed tilted, the flag and the sign keep the tilt and rock on from their own angle.
+		Play.Start();
+		Application.LoadLevel("ep1lvl1");
+		Host.Step();
+		Find("RockingFlag").transform.localEulerAngles = new Vector3(0, 40, 25);
+		Find("SwayingSign").transform.localEulerAngles = new Vector3(0, 40, -5);
+		Host.Run(1f);
+		Assert.InRange(Vector3.Distance(new Vector3(0, 40, 27.5f), Find("RockingFlag").transform.localEulerAngles), 0f, 0.1f);
+		Assert.InRange(Vector3.Distance(new Vector3(0, 40, 357.5f), Find("SwayingSign").transform.localEulerAngles), 0f, 0.1f);
 
 		// The cluster weapon shows the side barrels.
 		Play.Start();
