@@ -56,10 +56,10 @@ public class TouchDrag : TouchHandler {
 	
 	protected override void OnTouchEnd(Vector3 tapPosition, float duration, TouchHandler.ScreenTouchType touchType)
 	{
-		// isClicked is never reset and the collider is not re-enabled, so a drag can only begin
-		// once.
 		if(isClicked)
 		{
+			isClicked = false;
+			collider.enabled = true;
 		}
 	}
 }

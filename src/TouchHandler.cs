@@ -79,9 +79,8 @@ public abstract class TouchHandler : MonoBehaviour {
 		if(cam != null)
 		{
 		RaycastHit[] hits;
-       // Casts from the screen position along world +z, without converting to world space first,
-       // unlike GetTouchedGameObj.
-       hits = Physics.RaycastAll(tapPosition,Vector3.forward,(cam.far * 2.0f));
+       // Casts from the touch's world point along world +z.
+       hits = Physics.RaycastAll(cam.ScreenToWorldPoint(tapPosition),Vector3.forward,(cam.far * 2.0f));
 	  
        if(hits.Length > 0)
 		   {
@@ -142,8 +141,9 @@ public abstract class TouchHandler : MonoBehaviour {
 			{
 				// State is reset before OnTouchEnd, so a handler still receives the type of the
 				// touch that ended, but TouchType already reads TouchNormal.
+				ScreenTouchType endedType = touchType;
 				ResetAllVarOnTouchEnd();
-				OnTouchEnd(currMousePos,duration,touchType);
+				OnTouchEnd(currMousePos,duration,endedType);
 			}
 		}	
 	}

@@ -513,6 +513,15 @@ public class LevelTests
 		Assert.True(sprayed >= 20 && sprayed % 20 == 0, sprayed + " sprayed");
 		Host.Release();
 		Host.Step();
+		// Released, it stays put under a drag elsewhere, its box on again to be grabbed.
+		Host.Press(500, 100);
+		Host.Step();
+		Host.Move(520, 120);
+		Host.Step();
+		Host.Release();
+		Host.Step();
+		Assert.Equal(new Vector3(300, 300, -6), hose.transform.position);
+		Assert.True(hose.collider.enabled);
 
 		// The old spawner's units move in and get their stats, but don't count as the level's enemies.
 		Program.Command("on OldEnemySpawner");
