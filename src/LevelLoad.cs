@@ -92,8 +92,7 @@ public class LevelLoad : MonoBehaviour {
 				Constant.tank1Count = 0;
 				Constant.tank2Count = 0;
 				Constant.chinokCount = 0;
-				// hangGliderCount is not reset here, so it carries into the next level's kill
-				// count.
+				Constant.hangGliderCount = 0;
 				Constant.helicopterCount = 0;
 				
 				Constant.isLevelSelected = true;
@@ -148,6 +147,7 @@ public class LevelLoad : MonoBehaviour {
 			NextBackButton.transform.localRotation = Quaternion.Euler(new Vector3(0,0,0));
 			current = current-1;
 			down = down-1;
+			isDownPressed = false;
 			break;
 			
 		default:

@@ -161,8 +161,7 @@ public class MenuTests
 		Assert.Equal("UpgradeScene", Application.loadedLevelName);
 		Assert.Equal(3, Constant.CURRENT_LEVEL);
 		Assert.Equal(0, Constant.bikeCount);
-		// The glider count is left as it was.
-		Assert.Equal(2, Constant.hangGliderCount);
+		Assert.Equal(0, Constant.hangGliderCount);
 		Assert.NotNull(GameObject.Find("NextButton"));
 	}
 
@@ -180,10 +179,6 @@ public class MenuTests
 		Swipe(300, 500, 300);
 		Host.Run(1f);
 		Assert.NotNull(GameObject.Find("LevelUpTo10"));
-		Assert.Null(GameObject.Find("LevelUpTo20"));
-		// The down button is a toggle still set from its last press: this press only clears it.
-		Play.Tap("LevelMenu", "DownButtonPressed");
-		Host.Run(1f);
 		Assert.Null(GameObject.Find("LevelUpTo20"));
 		Swipe(500, 300, 300);
 		Host.Run(1f);
