@@ -86,8 +86,8 @@ public class RandomMovement : MonoBehaviour
 			}
 			else
 			{
-				// Sent every frame once the pass is over and not looping, since nothing clears
-				// isOnPath.
+				// Sent once when the pass is over and not looping.
+				this.isOnPath = false;
 				base.gameObject.SendMessage("AnimationEnded");
 			}
 		}

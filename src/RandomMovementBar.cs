@@ -61,8 +61,7 @@ public class RandomMovementBar : MonoBehaviour
 		{
 			if (this.currentPathPercentage <= 1f)
 			{
-				// A full pass takes `time` seconds; once past 1 the non-looping branch repeats
-				// every frame.
+				// A full pass takes `time` seconds; once past 1 the non-looping branch ends it.
 				this.currentPathPercentage += 1f / this.time * Time.deltaTime;
 				iTween.PutOnPath(base.gameObject, this.path, this.currentPathPercentage);
 				if (this.rotateWithPath)
@@ -84,6 +83,7 @@ public class RandomMovementBar : MonoBehaviour
 			}
 			else
 			{
+				this.isOnPath = false;
 				base.gameObject.SendMessage("AnimationEnded");
 			}
 		}

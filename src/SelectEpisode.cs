@@ -124,7 +124,7 @@ public class SelectEpisode : MonoBehaviour {
 			// over 0.1 seconds, so the new sprites slide in.
 			iTween.MoveFrom(Episode[0], new Vector3(2000,Episode[0].transform.localPosition.y,Episode[0].transform.localPosition.z), 0.1f);
 			iTween.MoveFrom(Episode[1], new Vector3(2000,Episode[1].transform.localPosition.y,Episode[1].transform.localPosition.z), 0.1f);
-			iTween.MoveFrom(Episode[2], new Vector3(2000,Episode[2].transform.localPosition.y,Episode[1].transform.localPosition.z), 0.1f);
+			iTween.MoveFrom(Episode[2], new Vector3(2000,Episode[2].transform.localPosition.y,Episode[2].transform.localPosition.z), 0.1f);
 		
 				// Each branch matches both the locked and unlocked name of the centred episode,
 				// because the centre may show either one. These literal names must match the
@@ -643,10 +643,10 @@ public class SelectEpisode : MonoBehaviour {
 			
 				if(PreferenceManager.getEpisodeUnlockedStatus(i))
 				{
-					Episode[3].GetComponent<tk2dSprite>().SetSprite("episode_03_small_unlock");
+					Episode[3].GetComponent<tk2dSprite>().SetSprite("Episode_04_unlocked_small_image");
 				}else
 				{
-					Episode[3].GetComponent<tk2dSprite>().SetSprite("episode_03_small_locked");
+					Episode[3].GetComponent<tk2dSprite>().SetSprite("Episode_04_locked_small_image");
 				}
 				Episode[3].transform.localPosition = new Vector3(Episode[3].transform.localPosition.x,Episode[3].transform.localPosition.y,-0.3f);
 				Episode[3].collider.name = "4";
@@ -656,10 +656,10 @@ public class SelectEpisode : MonoBehaviour {
 			
 				if(PreferenceManager.getEpisodeUnlockedStatus(i))
 				{
-					Episode[4].GetComponent<tk2dSprite>().SetSprite("episode_03_small_unlock");
+					Episode[4].GetComponent<tk2dSprite>().SetSprite("Episode_05_unlocked_small_image");
 				}else
 				{
-					Episode[4].GetComponent<tk2dSprite>().SetSprite("episode_03_small_locked");
+					Episode[4].GetComponent<tk2dSprite>().SetSprite("Episode_05_locked_small_image");
 				}
 				Episode[4].transform.localPosition = new Vector3(Episode[4].transform.localPosition.x,Episode[4].transform.localPosition.y,-0.3f);
 				Episode[4].collider.name = "5";
