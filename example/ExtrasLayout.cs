@@ -184,10 +184,16 @@ public static partial class Layouts
 			"considerX", MoveAnimationHandler.ConsiderX.Yes, "movVector", new Vector3(-0.3f, 0, 0), "totalTime", 8f,
 			"gameObjsToMov", new GameObject[0], "easeType", iTween.EaseType.linear);
 
-		// The glider run shares the cars' array and overwrites each slot at once, so the car run moves and sets up the
-		// gliders (CarMoveAnimationHandler, EnemyBO) and the cars stay where they appear, off the right edge.
+		// Cars and gliders: EnemyBO and CarMoveAnimationHandler, started by the spawner; a car fires "xfire" (reset to "yfire").
 		GameObject car = Host.Prefab("OldCar");
+		Build.Add<EnemyBO>(car, "type", Constant.EnemyType.CAR);
 		car.AddComponent<tk2dSprite>();
+		Part("xfire", car, -60, 5);
+		Build.Obj("yfire", car, -60, 5);
+		Build.Add<CarMoveAnimationHandler>(car, "animType", CarMoveAnimationHandler.AnimationType.MoveBy,
+			"considerX", CarMoveAnimationHandler.ConsiderX.Yes, "movVector", new Vector3(-0.45f, 0, 0), "totalTime", 8f,
+			"gameObjsToMov", new GameObject[0], "easeType", iTween.EaseType.linear,
+			"playType", CarMoveAnimationHandler.PlayType.Custom);
 
 		GameObject glider = Host.Prefab("OldGlider");
 		Build.Add<EnemyBO>(glider, "type", Constant.EnemyType.HANGGLINDER);

@@ -12,6 +12,7 @@ public class EnemySpawnerScript : MonoBehaviour
     
     GameObject [] carArray;
     GameObject [] bikeArray;
+    GameObject [] gliderArray;
     
     public int[] positionArray; 
     public int[] positionYArray;
@@ -31,12 +32,11 @@ public class EnemySpawnerScript : MonoBehaviour
         // must not exceed this size.
         bikeArray = new GameObject[enemyTotalAmount];
         carArray = new GameObject[enemyTotalAmount];
+        gliderArray = new GameObject[enemyTotalAmount];
         
         StartCoroutine(createObjects(bikeArray, Constant.EnemyType.BIKER.ToString(), enemyBike, gameObject.transform, getTotalEnemyForCurrentLevel()));
         StartCoroutine(createObjects(carArray, Constant.EnemyType.CAR.ToString(), enemyCar, gameObject.transform, getTotalEnemyForCurrentLevel()));
-        // The glider run shares carArray, so it overwrites car slots, and its "PLANE" tag matches
-        // none of the move branches.
-        StartCoroutine(createObjects(carArray, "PLANE", enemyGlider, gameObject.transform, getTotalEnemyForCurrentLevel()));
+        StartCoroutine(createObjects(gliderArray, Constant.EnemyType.HANGGLINDER.ToString(), enemyGlider, gameObject.transform, getTotalEnemyForCurrentLevel()));
     }
     
     IEnumerator createObjects(GameObject[] particlesArray, string type, GameObject enemy, Transform transform, int particleAmountTotal)

@@ -504,12 +504,13 @@ public class LevelTests
 		// The old spawner's units move in and get their stats, but don't count as the level's enemies.
 		Program.Command("on OldEnemySpawner");
 		Host.Run(1.5f);
-		GameObject bike = Find("OldBike(Clone)");
+		GameObject bike = Find("OldBike(Clone)"), car = Find("OldCar(Clone)"), glider = Find("OldGlider(Clone)");
 		Assert.Equal(20, bike.GetComponent<EnemyBO>().getEnemyCurrentHealth());
-		float x = bike.transform.position.x;
+		float x = bike.transform.position.x, carX = car.transform.position.x, gliderX = glider.transform.position.x;
 		Host.Run(0.5f);
 		Assert.True(bike.transform.position.x < x);
-		Assert.NotNull(Find("OldGlider(Clone)"));
+		Assert.True(car.transform.position.x < carX);
+		Assert.True(glider.transform.position.x < gliderX);
 		Assert.Equal(4, Constant.totalEnemyCount);
 
 		Program.Command("on SceneSwitcher");
