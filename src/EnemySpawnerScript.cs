@@ -73,9 +73,9 @@ public class EnemySpawnerScript : MonoBehaviour
     public void setEnemyStats(GameObject enemyObj)
     {
         EnemyBO enemyBO = enemyObj.GetComponent<EnemyBO>();
-        enemyBO.setEnemyType("Bike");
+        enemyBO.setEnemyType(enemyBO.type.ToString());
         enemyBO.setEnemyMaxHealth(100);
-        enemyBO.setEnemyCurrentHealth(20);
+        enemyBO.setEnemyCurrentHealth(100);
     }
     
     /// <summary>

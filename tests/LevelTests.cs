@@ -505,7 +505,7 @@ public class LevelTests
 		Program.Command("on OldEnemySpawner");
 		Host.Run(1.5f);
 		GameObject bike = Find("OldBike(Clone)"), car = Find("OldCar(Clone)"), glider = Find("OldGlider(Clone)");
-		Assert.Equal(20, bike.GetComponent<EnemyBO>().getEnemyCurrentHealth());
+		Assert.Equal(100, bike.GetComponent<EnemyBO>().getEnemyCurrentHealth());
 		float x = bike.transform.position.x, carX = car.transform.position.x, gliderX = glider.transform.position.x;
 		Host.Run(0.5f);
 		Assert.True(bike.transform.position.x < x);
