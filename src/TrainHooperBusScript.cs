@@ -14,7 +14,7 @@ public class TrainHooperBusScript : EnemyCollisionScript
     {
         EnemyBO component = base.GetComponent<EnemyBO>();
         component.setEnemyMaxHealth(100);
-        component.setEnemyCurrentHealth(20);
+        component.setEnemyCurrentHealth(100);
         base.GetComponent<MoveAnimationHandler>().StartMoveAnimation();
     }
 }
