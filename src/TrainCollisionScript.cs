@@ -189,7 +189,10 @@ public class TrainCollisionScript : MonoBehaviour
 
     public void showLevelFail()
     {
-        this.playerScript.stopFire();
+        if (this.playerScript != null)
+        {
+            this.playerScript.stopFire();
+        }
         GameObject.Find("HUD").GetComponent<HUDScript>().showLevelFailPanel();
     }
 
