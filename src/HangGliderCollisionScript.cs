@@ -56,7 +56,9 @@ public class HangGliderCollisionScript : MonoBehaviour {
 	}
 
 	void showLevelComplete(){
-		playerScript.stopFire();
+		if(playerScript != null){
+			playerScript.stopFire();
+		}
 		GameObject.Find("HUD").GetComponent<HUDScript>().showLevelCompletePanel();
 
 	}
