@@ -84,7 +84,7 @@ public class TrainCollisionScript : MonoBehaviour
                 {
                     base.StartCoroutine(this.blinkEnemy());
                 }
-                base.StartCoroutine(this.moveTiggeredObjectToBack());
+                base.StartCoroutine(this.moveTiggeredObjectToBack(this.destroyedObj, this.objectToStick));
             }
         }
         else if (this.destroyedObj.name.Equals("xfire"))
@@ -154,32 +154,32 @@ public class TrainCollisionScript : MonoBehaviour
         yield return new WaitForSeconds(0f);
     }
 
-    private IEnumerator moveTiggeredObjectToBack()
+    private IEnumerator moveTiggeredObjectToBack(GameObject destroyedObj, GameObject objectToStick)
     {
-        StartCoroutine(this.destroyedObj.GetComponent<EnemyCollisionScript>().SoldierMount());
+        StartCoroutine(destroyedObj.GetComponent<EnemyCollisionScript>().SoldierMount());
         yield return new WaitForSeconds(0.5f);
-        if (this.destroyedObj.transform.FindChild("blast") != null)
+        if (destroyedObj.transform.FindChild("blast") != null)
         {
-            this.destroyedObj.transform.FindChild("blast").gameObject.SetActive(true);
+            destroyedObj.transform.FindChild("blast").gameObject.SetActive(true);
         }
-        if (this.destroyedObj.transform.FindChild("driver") != null)
+        if (destroyedObj.transform.FindChild("driver") != null)
         {
-            this.destroyedObj.transform.FindChild("driver").gameObject.SetActive(false);
+            destroyedObj.transform.FindChild("driver").gameObject.SetActive(false);
         }
-        if (this.destroyedObj.transform.FindChild("blast") != null && this.destroyedObj.transform.FindChild("blast").gameObject.GetComponent<tk2dSpriteAnimator>() != null)
+        if (destroyedObj.transform.FindChild("blast") != null && destroyedObj.transform.FindChild("blast").gameObject.GetComponent<tk2dSpriteAnimator>() != null)
         {
-            this.destroyedObj.transform.FindChild("blast").gameObject.GetComponent<tk2dSpriteAnimator>().Play("Blast");
+            destroyedObj.transform.FindChild("blast").gameObject.GetComponent<tk2dSpriteAnimator>().Play("Blast");
             Hashtable hash = new Hashtable();
             hash.Add("time", 8f);
             hash.Add("delay", 0);
             hash.Add("oncomplete", "OnAnimComplete");
-            hash.Add("oncompletetarget", this.destroyedObj);
+            hash.Add("oncompletetarget", destroyedObj);
             hash.Add("x", 2000f);
             hash.Add("y", 0);
-            this.destroyedObj.SetActive(true);
-            iTween.MoveBy(this.destroyedObj, hash);
+            destroyedObj.SetActive(true);
+            iTween.MoveBy(destroyedObj, hash);
         }
-        this.objectToStick.transform.collider.enabled = true;
+        objectToStick.transform.collider.enabled = true;
     }
 
     public void showLevelComplete()

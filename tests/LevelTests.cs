@@ -196,6 +196,18 @@ public class LevelTests
 		Assert.Equal("Helicopter(Clone)", Target().name);
 		Arrive(Target(), "bomb");
 		Assert.Equal("85", Play.Text("trainHealth"));
+
+		// A bike boards, then a frame later one whose soldier is already off reaches the train: the blast stays with the
+		// boarder.
+		Play.Level(1, 1);
+		GameObject[] bikes = null;
+		RunUntil(() => (bikes = Array.FindAll(GameObject.FindGameObjectsWithTag("enemy"), g => g.name == "Bike(Clone)")).Length == 2, 12);
+		Arrive(bikes[0], "enemytostick");
+		bikes[1].transform.position = GameObject.Find("train").transform.position;
+		Host.Step();
+		bikes[0].transform.position = bikes[1].transform.position;
+		Host.Run(0.6f);
+		Assert.True(bikes[0].GetComponent<BikeScript>().driver.activeSelf);
 	}
 
 	[Fact]
