@@ -110,6 +110,8 @@ public class BikeScript : EnemyCollisionScript
         // waiting for movement animation to complete
         yield return new WaitForSeconds(0.3f);
 
+        driverPos = driver.transform.localPosition;
+        driverRotation = driver.transform.localRotation;
         driver.SetActive(false);       
         
 

@@ -198,7 +198,7 @@ public class LevelTests
 		Assert.Equal("85", Play.Text("trainHealth"));
 
 		// A bike boards, then a frame later one whose soldier is already off reaches the train: the blast stays with the
-		// boarder.
+		// boarder, whose driver is put back in place when it leaves.
 		Play.Level(1, 1);
 		GameObject[] bikes = null;
 		RunUntil(() => (bikes = Array.FindAll(GameObject.FindGameObjectsWithTag("enemy"), g => g.name == "Bike(Clone)")).Length == 2, 12);
@@ -208,6 +208,9 @@ public class LevelTests
 		bikes[0].transform.position = bikes[1].transform.position;
 		Host.Run(0.6f);
 		Assert.True(bikes[0].GetComponent<BikeScript>().driver.activeSelf);
+		Host.Run(0.6f);
+		Assert.False(bikes[1].activeSelf);
+		Assert.Equal(new Vector3(0, 20, 0), bikes[1].GetComponent<BikeScript>().driver.transform.localPosition);
 	}
 
 	[Fact]
