@@ -392,15 +392,14 @@ public class CarMoveAnimationHandler : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Sends movEndFunction once, on the callback reached when callBackCount equals the target
-	/// count, so the message waits until every target has finished.
+	/// Sends movEndFunction once, on the callback that brings callBackCount to the target count,
+	/// so the message waits until every target has finished.
 	/// </summary>
 	public void OnAnimComplete() {
         if (movEndGameObj != null && movEndFunction != null && movEndFunction != string.Empty) {
+            callBackCount++;
             if (callBackCount == gameObjsToMov.Length)
                 movEndGameObj.SendMessage(movEndFunction);
-
-            callBackCount++;
         }
     }
 }
