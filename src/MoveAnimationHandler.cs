@@ -230,19 +230,19 @@ public class MoveAnimationHandler : MonoBehaviour
 
 
     /// <summary>
-    /// The message fires only on the callback whose count equals the target count, i.e. the call
-    /// after every target has finished once.
+    /// The message fires only on the callback that brings the count to the target count, i.e.
+    /// once every target has finished once.
     /// </summary>
     public void OnAnimComplete()
     {
 
         if (movEndGameObj != null && movEndFunction != null && movEndFunction != string.Empty)
         {
+            callBackCount++;
             if (callBackCount == gameObjsToMov.Length)
             {
                 movEndGameObj.SendMessage(movEndFunction);
             }
-            callBackCount++;
         }
 
 
