@@ -123,9 +123,7 @@ public class MoveAnimationHandler : MonoBehaviour
                     StartCoroutine(ObjectMoveBackAnimation());
                     break;
                 case AnimationType.ScaleTo:
-                    // ScaleTo calls ScaleFrom, so targets scale from the given values back to
-                    // their current scale.
-                    iTween.ScaleFrom(_obj, _parameter);
+                    iTween.ScaleTo(_obj, _parameter);
                     StartCoroutine(ObjectMoveBackAnimation());
                     break;
             }
