@@ -123,8 +123,7 @@ public class CarMoveAnimationHandler : MonoBehaviour {
                     break;
 
                 case AnimationType.ScaleTo:
-                    // ScaleTo tweens from the given values back to the current scale.
-                    iTween.ScaleFrom(go, ht);
+                    iTween.ScaleTo(go, ht);
                     break;
 
                 default:
