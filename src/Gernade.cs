@@ -39,7 +39,7 @@ public class Gernade : MonoBehaviour {
         iTween.MoveTo (this.gameObject, iTween.Hash ("position", p2, "time", 0.3f, "easetype", iTween.EaseType.linear));
         yield return new WaitForSeconds(0.3f);
         iTween.MoveTo (this.gameObject, iTween.Hash ("position", p3, "time", 0.3f, "easetype", iTween.EaseType.linear));
-        yield return new WaitForSeconds(0.2f);
+        yield return new WaitForSeconds(0.3f);
         iTween.MoveTo (this.gameObject, iTween.Hash ("position", p4, "time", 0.2f, "easetype", iTween.EaseType.linear));
         yield return new WaitForSeconds(0.2f);
         
