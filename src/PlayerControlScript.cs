@@ -349,13 +349,12 @@ public class PlayerControlScript : TouchHandler
         }
 
         /// <summary>
-        /// pRotation goes to Cos and Sin as radians but to Euler as degrees, so the sprite's facing
-        /// and its travel direction differ unless the angle is 0.
+        /// pRotation is in degrees: it sets both the sprite's facing and its travel direction.
         /// </summary>
         public Bullet fireForCluser(Vector3 contactVect, float pRotation, Bullet ignoreBullet, GameObject baseBullet)
         {
-            float dirX = Mathf.Cos(pRotation);
-            float dirY = Mathf.Sin(pRotation);
+            float dirX = Mathf.Cos(pRotation / Mathf.Rad2Deg);
+            float dirY = Mathf.Sin(pRotation / Mathf.Rad2Deg);
 
             Bullet playerBullet = ObjectPool.Spawn<Bullet>(BulletPrefab);
             playerBullet.ignoreCollision();
