@@ -123,8 +123,7 @@ public class CarMoveAnimationHandler : MonoBehaviour {
                     break;
 
                 case AnimationType.ScaleTo:
-                    // ScaleTo tweens from the given values back to the current scale.
-                    iTween.ScaleFrom(go, ht);
+                    iTween.ScaleTo(go, ht);
                     break;
 
                 default:
@@ -392,15 +391,14 @@ public class CarMoveAnimationHandler : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Sends movEndFunction once, on the callback reached when callBackCount equals the target
-	/// count, so the message waits until every target has finished.
+	/// Sends movEndFunction once, on the callback that brings callBackCount to the target count,
+	/// so the message waits until every target has finished.
 	/// </summary>
 	public void OnAnimComplete() {
         if (movEndGameObj != null && movEndFunction != null && movEndFunction != string.Empty) {
+            callBackCount++;
             if (callBackCount == gameObjsToMov.Length)
                 movEndGameObj.SendMessage(movEndFunction);
-
-            callBackCount++;
         }
     }
 }

@@ -123,9 +123,7 @@ public class MoveAnimationHandler : MonoBehaviour
                     StartCoroutine(ObjectMoveBackAnimation());
                     break;
                 case AnimationType.ScaleTo:
-                    // ScaleTo calls ScaleFrom, so targets scale from the given values back to
-                    // their current scale.
-                    iTween.ScaleFrom(_obj, _parameter);
+                    iTween.ScaleTo(_obj, _parameter);
                     StartCoroutine(ObjectMoveBackAnimation());
                     break;
             }
@@ -230,19 +228,19 @@ public class MoveAnimationHandler : MonoBehaviour
 
 
     /// <summary>
-    /// The message fires only on the callback whose count equals the target count, i.e. the call
-    /// after every target has finished once.
+    /// The message fires only on the callback that brings the count to the target count, i.e.
+    /// once every target has finished once.
     /// </summary>
     public void OnAnimComplete()
     {
 
         if (movEndGameObj != null && movEndFunction != null && movEndFunction != string.Empty)
         {
+            callBackCount++;
             if (callBackCount == gameObjsToMov.Length)
             {
                 movEndGameObj.SendMessage(movEndFunction);
             }
-            callBackCount++;
         }
 
 

@@ -196,6 +196,21 @@ public class LevelTests
 		Assert.Equal("Helicopter(Clone)", Target().name);
 		Arrive(Target(), "bomb");
 		Assert.Equal("85", Play.Text("trainHealth"));
+
+		// A bike boards, then a frame later one whose soldier is already off reaches the train: the blast stays with the
+		// boarder, whose driver is put back in place when it leaves.
+		Play.Level(1, 1);
+		GameObject[] bikes = null;
+		RunUntil(() => (bikes = Array.FindAll(GameObject.FindGameObjectsWithTag("enemy"), g => g.name == "Bike(Clone)")).Length == 2, 12);
+		Arrive(bikes[0], "enemytostick");
+		bikes[1].transform.position = GameObject.Find("train").transform.position;
+		Host.Step();
+		bikes[0].transform.position = bikes[1].transform.position;
+		Host.Run(0.6f);
+		Assert.True(bikes[0].GetComponent<BikeScript>().driver.activeSelf);
+		Host.Run(0.6f);
+		Assert.False(bikes[1].activeSelf);
+		Assert.Equal(new Vector3(0, 20, 0), bikes[1].GetComponent<BikeScript>().driver.transform.localPosition);
 	}
 
 	[Fact]
@@ -535,12 +550,13 @@ public class LevelTests
 		// The old spawner's units move in and get their stats, but don't count as the level's enemies.
 		Program.Command("on OldEnemySpawner");
 		Host.Run(1.5f);
-		GameObject bike = Find("OldBike(Clone)");
-		Assert.Equal(20, bike.GetComponent<EnemyBO>().getEnemyCurrentHealth());
-		float x = bike.transform.position.x;
+		GameObject bike = Find("OldBike(Clone)"), car = Find("OldCar(Clone)"), glider = Find("OldGlider(Clone)");
+		Assert.Equal(100, bike.GetComponent<EnemyBO>().getEnemyCurrentHealth());
+		float x = bike.transform.position.x, carX = car.transform.position.x, gliderX = glider.transform.position.x;
 		Host.Run(0.5f);
 		Assert.True(bike.transform.position.x < x);
-		Assert.NotNull(Find("OldGlider(Clone)"));
+		Assert.True(car.transform.position.x < carX);
+		Assert.True(glider.transform.position.x < gliderX);
 		Assert.Equal(4, Constant.totalEnemyCount);
 
 		Program.Command("on SceneSwitcher");
