@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public class AdManager
@@ -48,10 +47,6 @@ public class AdManager
  	public const string PH_ADTAG = TAG_MOPUB;
     
     
-
-	public AdManager()
-	{
-	}
 
     public static bool Islaunched = false;
     public static bool isRateUsShowing = false;

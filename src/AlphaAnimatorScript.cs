@@ -6,10 +6,6 @@ public class AlphaAnimatorScript : MonoBehaviour
 
     private float step;
 
-    public AlphaAnimatorScript()
-    {
-    }
-
     private void Start()
     {
         this.baseSprite = (base.transform as Transform).GetComponent<tk2dSprite>();

@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class StoreKitManager : MonoBehaviour
 {
-    public StoreKitManager()
-    {
-    }
-
     public void Start()
     {
         DontDestroyOnLoad(this);

@@ -34,10 +34,6 @@ public class StoreScript : MonoBehaviour
 
     private InAppHandler inapp;
 
-    public StoreScript()
-    {
-    }
-
     private void Start()
     {
         this.inapp = GameObject.Find("InAppHandler").GetComponent<InAppHandler>();

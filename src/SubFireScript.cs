@@ -18,10 +18,6 @@ public class SubFireScript : MonoBehaviour
 
     public float bulletSpeed = 800f;
 
-    public SubFireScript()
-    {
-    }
-
     private void Start()
     {
         this.train = GameObject.Find("train");

@@ -10,10 +10,6 @@ public class Tank2Script : EnemyCollisionScript
 
     private int[] TANK_HEALTH_UPGRADE = new int[] { 0, 0, 0, 0, 0, 0, 0, 0, 0, 500, 500, 510, 520, 530, 540, 550, 560, 550, 570, 600, 600, 610, 620, 650, 700, 700, 700, 700, 700, 700 };
 
-    public Tank2Script()
-    {
-    }
-
     public override void setEnemyStats()
     {
         EnemyBO component = base.GetComponent<EnemyBO>();

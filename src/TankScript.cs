@@ -8,10 +8,6 @@ public class TankScript : EnemyCollisionScript
 
     private int[] TANK_HEALTH_UPGRADE = new int[] { 0, 0, 0, 0, 0, 0, 0, 0, 0, 500, 500, 200, 500, 500, 500, 500, 500, 500, 500, 510, 520, 530, 540, 550, 550, 550, 550, 550, 550, 550 };
 
-    public TankScript()
-    {
-    }
-
     public override void setEnemyStats()
     {
         EnemyBO component = base.GetComponent<EnemyBO>();

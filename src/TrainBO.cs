@@ -6,10 +6,6 @@ public class TrainBO : MonoBehaviour
 
     private int trainCurrHealth;
 
-    public TrainBO()
-    {
-    }
-
     public int getTrainCurrHealth()
     {
         return this.trainCurrHealth;

@@ -23,10 +23,6 @@ public class TrainCollisionScript : MonoBehaviour
 
     private bool moveTrain = true;
 
-    public TrainCollisionScript()
-    {
-    }
-
     private void Start()
     {
         this.trainCurrentHealth = Constant.trainHealth();

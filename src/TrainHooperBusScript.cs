@@ -6,10 +6,6 @@ public class TrainHooperBusScript : EnemyCollisionScript
 
     public int cashGained = 650;
 
-    public TrainHooperBusScript()
-    {
-    }
-
     public override void setEnemyStats()
     {
         EnemyBO component = base.GetComponent<EnemyBO>();

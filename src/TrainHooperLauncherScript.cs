@@ -8,10 +8,6 @@ public class TrainHooperLauncherScript : EnemyCollisionScript
 
     private int[] TRAIN_HOOPER_HEALTH_UPGRADE = new int[] { 0, 0, 0, 0, 0, 0, 0, 0, 0, 500, 500, 500, 500, 500, 500, 500, 500, 500, 600, 650, 700, 750, 750, 750, 750, 760, 780, 780, 800, 800 };
 
-    public TrainHooperLauncherScript()
-    {
-    }
-
     public override void setEnemyStats()
     {
         EnemyBO component = base.GetComponent<EnemyBO>();
