@@ -54,15 +54,15 @@ public class StoreScript : MonoBehaviour
 
     public void updateDetails()
     {
-        bool flag = PreferenceManager.GetIsWeaponBought(this.weaponIndex);
+        bool isBought = PreferenceManager.GetIsWeaponBought(this.weaponIndex);
         this.Heading.text = Constant.Store.HEADING[this.weaponIndex];
         this.WeaponImage.spriteId = Constant.Store.SPRITEIDS[this.weaponIndex];
-        this.HunterCount.text = string.Concat("You have ", PreferenceManager.getHunterWeaponCount(), " missiles");
+        this.HunterCount.text = "You have " + PreferenceManager.getHunterWeaponCount() + " missiles";
         if (this.isHunterWeapon())
         {
             this.updateHunterText();
         }
-        this.BuyButtonVisibility(flag);
+        this.BuyButtonVisibility(isBought);
         this.updateSelection();
     }
 
@@ -72,20 +72,19 @@ public class StoreScript : MonoBehaviour
 
     public void updateHunterText()
     {
-        this.HunterCount.text = string.Concat("You have ", PreferenceManager.getHunterWeaponCount(), " missiles");
+        this.HunterCount.text = "You have " + PreferenceManager.getHunterWeaponCount() + " missiles";
     }
 
-    public void BuyButtonVisibility(bool flag)
+    public void BuyButtonVisibility(bool isBought)
     {
-        this.BuyButton.SetActive(!flag);
+        this.BuyButton.SetActive(!isBought);
     }
 
     public void OnLeftPressed()
     {
         if (this.weaponIndex > 0)
         {
-            StoreScript weaponIndex = this;
-            weaponIndex.weaponIndex = weaponIndex.weaponIndex - 1;
+            this.weaponIndex--;
             this.updateDetails();
         }
     }
@@ -94,8 +93,7 @@ public class StoreScript : MonoBehaviour
     {
         if (this.weaponIndex < 4)
         {
-            StoreScript weaponIndex = this;
-            weaponIndex.weaponIndex = weaponIndex.weaponIndex + 1;
+            this.weaponIndex++;
             this.updateDetails();
         }
     }
@@ -142,7 +140,7 @@ public class StoreScript : MonoBehaviour
 
     public void OnPlayPressed()
     {
-        Application.LoadLevel(string.Concat(new object[] { "ep", Constant.CURRENT_EPISODE, "lvl", Constant.CURRENT_LEVEL }));
+        Application.LoadLevel("ep" + Constant.CURRENT_EPISODE + "lvl" + Constant.CURRENT_LEVEL);
     }
 
     public void OnMenuPressed()
@@ -160,7 +158,7 @@ public class StoreScript : MonoBehaviour
 
     public bool isHunterWeapon()
     {
-        return (this.weaponIndex != 4 ? false : true);
+        return this.weaponIndex == 4;
     }
 
     public void OnRestorePurchasePressed()
@@ -182,7 +180,7 @@ public class StoreScript : MonoBehaviour
         else if (Constant.storetoGamePlay)
         {
             Constant.Current_Scene = Constant.Scenes.Gameplay;
-            Application.LoadLevel(string.Concat(new object[] { "ep", Constant.CURRENT_EPISODE, "lvl", Constant.CURRENT_LEVEL }));
+            Application.LoadLevel("ep" + Constant.CURRENT_EPISODE + "lvl" + Constant.CURRENT_LEVEL);
         }
     }
 }

@@ -38,15 +38,13 @@ public class TrainCollisionScript : MonoBehaviour
     {
         if (this.moveTrain)
         {
-            TrainCollisionScript yxt = this;
-            yxt.trainPos.y = yxt.trainPos.y + 1E-05f;
+            this.trainPos.y = this.trainPos.y + 1E-05f;
             base.gameObject.transform.position = this.trainPos;
             this.moveTrain = false;
         }
         else
         {
-            TrainCollisionScript trainCollisionScript = this;
-            trainCollisionScript.trainPos.y = trainCollisionScript.trainPos.y - 1E-05f;
+            this.trainPos.y = this.trainPos.y - 1E-05f;
             base.gameObject.transform.position = this.trainPos;
             this.moveTrain = true;
         }
@@ -57,14 +55,14 @@ public class TrainCollisionScript : MonoBehaviour
         while (true)
         {
             yield return new WaitForSeconds(1f);
-            iTween.MoveBy(base.gameObject, iTween.Hash(new object[] { "y", -2, "time", 0.2f, "looptype", iTween.LoopType.pingPong, "islocal", true, "loopcount", 1 }));
+            iTween.MoveBy(base.gameObject, iTween.Hash("y", -2, "time", 0.2f, "looptype", iTween.LoopType.pingPong, "islocal", true, "loopcount", 1));
         }
     }
 
     private void OnTriggerEnter(Collider collision)
     {
-        Bullet component = collision.GetComponent<Bullet>();
-        if (component != null || collision.name == "bound")
+        Bullet bullet = collision.GetComponent<Bullet>();
+        if (bullet != null || collision.name == "bound")
         {
             return;
         }
@@ -204,8 +202,7 @@ public class TrainCollisionScript : MonoBehaviour
             {
                 if (base.transform.GetChild(i).gameObject.name == "enemytostick")
                 {
-                    TrainCollisionScript trainCollisionScript = this;
-                    trainCollisionScript.trainCurrentHealth = trainCollisionScript.trainCurrentHealth - 2;
+                    this.trainCurrentHealth = this.trainCurrentHealth - 2;
                     if (this.trainCurrentHealth < 0)
                     {
                         this.trainCurrentHealth = 0;
@@ -237,8 +234,7 @@ public class TrainCollisionScript : MonoBehaviour
             {
                 tileSprite.GetComponent<tk2dSprite>().color = (this.Count % 2 == 0 ? Color.red : Color.white);
             }
-            int count = this.Count;
-            this.Count = count + 1;
+            this.Count++;
             yield return new WaitForSeconds(0.2f);
         }
         this.Count = 0;
