@@ -27,12 +27,12 @@ public class AirstrikeScript : MonoBehaviour
 		PlayerTank = GameObject.FindGameObjectWithTag("Hero");
 		
 		// creating a bomb for each enemy tank
-		foreach(GameObject enemies in EnemyTanks)
+		foreach(GameObject enemy in EnemyTanks)
 		{
 			// One missile per enemy tank; with no enemies tagged "enemy", only the random bombs
 			// fall.
-			AirstrikeMissileScript tmp = ObjectPool.Spawn(MissilePrefab, new Vector3(0, 600, -10));
-			tmp.launchMissile(enemies, false);
+			AirstrikeMissileScript missile = ObjectPool.Spawn(MissilePrefab, new Vector3(0, 600, -10));
+			missile.launchMissile(enemy, false);
 		}
 
 		// for random
@@ -43,14 +43,14 @@ public class AirstrikeScript : MonoBehaviour
 		{
 			// Cycles through the four corner spawn points, so with 7 bombs the first three corners
 			// launch twice.
-			AirstrikeMissileScript tmp = ObjectPool.Spawn(MissilePrefab, bombSpawnPos[a % bombSpawnPos.Length]);
+			AirstrikeMissileScript missile = ObjectPool.Spawn(MissilePrefab, bombSpawnPos[a % bombSpawnPos.Length]);
 			// Each random bomb needs a GameObject as its target, so an empty object is created at
 			// the chosen spot.
-			GameObject ttaargett = new GameObject();
+			GameObject randomTarget = new GameObject();
 			
-			ttaargett.transform.position = new Vector3(Random.Range(200, 600), Random.Range(200, 300), -2);
+			randomTarget.transform.position = new Vector3(Random.Range(200, 600), Random.Range(200, 300), -2);
 			
-			tmp.launchMissile(ttaargett, true);
+			missile.launchMissile(randomTarget, true);
 		}
 	}
 }

@@ -19,8 +19,7 @@ public class GameplayScript : MonoBehaviour {
 	void Start() {
 		// The spawner's float count is truncated to int; Constant.totalEnemyCount is what
 		// onTankDestroyed tests for completion, not the local totalEnemies.
-		float ss = GameObject.Find("EnemySpawner").gameObject.GetComponent<EnemySpawnerScriptCSS>().totalEnemyInLevel;
-		Constant.totalEnemyCount = (int)ss;
+		Constant.totalEnemyCount = (int)GameObject.Find("EnemySpawner").gameObject.GetComponent<EnemySpawnerScriptCSS>().totalEnemyInLevel;
 		totalCoins.text = PreferenceManager.GetGameCoins() + "";
 		Constant.isGamePaused = false;
 

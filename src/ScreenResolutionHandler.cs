@@ -21,10 +21,10 @@ public class ScreenResolutionHandler : MonoBehaviour
 
 	public void Start()
 	{
-		float num = (float)Screen.width / (float)Screen.height;
+		float screenRatio = (float)Screen.width / (float)Screen.height;
 		Vector3 localScale = base.transform.localScale;
 		// Stretches only x, e.g. a 2.0 screen on a 1.5 design gives x scale about 1.33.
-		base.transform.localScale = new Vector3(num / this.defaultRatio, localScale.y, localScale.z);
+		base.transform.localScale = new Vector3(screenRatio / this.defaultRatio, localScale.y, localScale.z);
 		this.CalculateWorldDimensions();
 	}
 

@@ -39,17 +39,17 @@ public class SubFireScript : MonoBehaviour
             this.tyre2 = this.train.transform.FindChild("TrainTyre2").gameObject;
             this.tyre3 = this.train.transform.FindChild("TrainTyre3").gameObject;
         }
-        Vector3 vector3 = base.gameObject.transform.GetChild(0).position;
-        Bullet bulletPrefab = ObjectPool.Spawn<Bullet>(this.BulletPrefab, vector3, base.transform.rotation);
-        Physics.IgnoreCollision(bulletPrefab.collider, this.train.collider);
-        Physics.IgnoreCollision(bulletPrefab.collider, this.tyre1.collider);
-        Physics.IgnoreCollision(bulletPrefab.collider, this.tyre2.collider);
-        Physics.IgnoreCollision(bulletPrefab.collider, this.tyre3.collider);
-        bulletPrefab.gameObject.GetComponent<tk2dSprite>().spriteId = 16;
-        bulletPrefab.resetBullet();
-        Vector3 vector31 = (vector3 - base.transform.position).normalized;
-        Vector3 vector32 = new Vector3(vector31.x, vector31.y, 0f);
-        bulletPrefab.gameObject.rigidbody.AddForce(vector32 * this.bulletSpeed, ForceMode.Impulse);
+        Vector3 spawnPosition = base.gameObject.transform.GetChild(0).position;
+        Bullet bullet = ObjectPool.Spawn<Bullet>(this.BulletPrefab, spawnPosition, base.transform.rotation);
+        Physics.IgnoreCollision(bullet.collider, this.train.collider);
+        Physics.IgnoreCollision(bullet.collider, this.tyre1.collider);
+        Physics.IgnoreCollision(bullet.collider, this.tyre2.collider);
+        Physics.IgnoreCollision(bullet.collider, this.tyre3.collider);
+        bullet.gameObject.GetComponent<tk2dSprite>().spriteId = 16;
+        bullet.resetBullet();
+        Vector3 forward = (spawnPosition - base.transform.position).normalized;
+        Vector3 forceForward = new Vector3(forward.x, forward.y, 0f);
+        bullet.gameObject.rigidbody.AddForce(forceForward * this.bulletSpeed, ForceMode.Impulse);
         this.SmokeAnimator.SetActive(true);
         this.SmokeAnimator.audio.Play();
     }

@@ -10,10 +10,10 @@ public class TankScript : EnemyCollisionScript
 
     public override void setEnemyStats()
     {
-        EnemyBO component = base.GetComponent<EnemyBO>();
-        int cURRENTLEVEL = Constant.CURRENT_LEVEL;
-        component.setEnemyMaxHealth(this.TANK_HEALTH_UPGRADE[cURRENTLEVEL]);
-        component.setEnemyCurrentHealth(this.TANK_HEALTH_UPGRADE[cURRENTLEVEL]);
+        EnemyBO enemyBO = base.GetComponent<EnemyBO>();
+        int currLevel = Constant.CURRENT_LEVEL;
+        enemyBO.setEnemyMaxHealth(this.TANK_HEALTH_UPGRADE[currLevel]);
+        enemyBO.setEnemyCurrentHealth(this.TANK_HEALTH_UPGRADE[currLevel]);
         base.GetComponent<CarMoveAnimationHandler>().StartMoveAnimation();
     }
 }

@@ -8,9 +8,9 @@ public class TrainHooperBusScript : EnemyCollisionScript
 
     public override void setEnemyStats()
     {
-        EnemyBO component = base.GetComponent<EnemyBO>();
-        component.setEnemyMaxHealth(100);
-        component.setEnemyCurrentHealth(100);
+        EnemyBO enemyBO = base.GetComponent<EnemyBO>();
+        enemyBO.setEnemyMaxHealth(100);
+        enemyBO.setEnemyCurrentHealth(100);
         base.GetComponent<MoveAnimationHandler>().StartMoveAnimation();
     }
 }
