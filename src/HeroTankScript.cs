@@ -41,7 +41,7 @@ public class HeroTankScript : MonoBehaviour
 
 					float angle = UtilMethods.getAngle(Camera.main.ScreenToWorldPoint(Input.mousePosition),this.transform.position);
 					// Radians to degrees (180/pi), assuming getAngle returns radians.
-					float degreeAngle = 57.2957795f * angle;
+					float degreeAngle = Mathf.Rad2Deg * angle;
 					transform.localRotation = Quaternion.Euler(0,0,degreeAngle);
 				}  
 			} else {

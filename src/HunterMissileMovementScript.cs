@@ -101,7 +101,7 @@ public class HunterMissileMovementScript : MonoBehaviour {
 			gameObject.transform.Translate(new Vector3(speed,0,0));
 			
 			float pAngle = UtilMethods.getAngle(TargetPlane.transform.position,this.transform.position);
-			float degreeAngle = 57.2957795f * pAngle;
+			float degreeAngle = Mathf.Rad2Deg * pAngle;
 			// Turning is limited to 180 degrees per second, so sharp turns take several frames.
 			float angle = Mathf.MoveTowardsAngle(
 				lastAngle,
@@ -115,7 +115,7 @@ public class HunterMissileMovementScript : MonoBehaviour {
 
 	private void calculateProjectile(){
 		float pAngle = UtilMethods.getAngle(TargetPlane.transform.position,this.transform.position);
-		float degreeAngle = 57.2957795f * pAngle;
+		float degreeAngle = Mathf.Rad2Deg * pAngle;
 		transform.localRotation = Quaternion.Euler(0,0,degreeAngle);
 		// Seeds lastAngle so the first limited turn starts from the actual heading.
 		lastAngle = degreeAngle;
@@ -129,7 +129,7 @@ public class HunterMissileMovementScript : MonoBehaviour {
 	
 	void letsRotate(){
 		float pAngle = UtilMethods.getAngle(TargetPlane.transform.position,this.transform.position);
-		float degreeAngle = 57.2957795f * pAngle;
+		float degreeAngle = Mathf.Rad2Deg * pAngle;
 		
 		Vector3 hashDirection = new Vector3(0,0,degreeAngle);
 		// Rotation time grows by 0.4 s per 45 degrees: 100 degrees takes 1.2 s; 360 or more falls

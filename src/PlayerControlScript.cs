@@ -208,9 +208,8 @@ public class PlayerControlScript : TouchHandler
                 GameObject temp = transform.parent.FindChild("Body").FindChild("HeroEye").gameObject;
                 temp.transform.localPosition = new Vector3((temp.transform.localPosition.x), temp.transform.localPosition.y, -2);
                 float angle = UtilMethods.getAngle(Camera.main.ScreenToWorldPoint(Input.mousePosition), transform.position);
-                // 57.29578 is 180/pi, turning radians into degrees; for example 0.5 rad gives
-                // about 28.6 degrees.
-                float pAngleChange = 57.29578f * angle;
+                // Radians to degrees; for example 0.5 rad gives about 28.6 degrees.
+                float pAngleChange = Mathf.Rad2Deg * angle;
                 transform.localRotation = Quaternion.Euler(0f, 0f, pAngleChange);
                 setSubGunRotation();
             }
@@ -221,7 +220,7 @@ public class PlayerControlScript : TouchHandler
                 GameObject temp = transform.parent.FindChild("Body").FindChild("HeroEye").gameObject;
                 temp.transform.localPosition = new Vector3((temp.transform.localPosition.x), temp.transform.localPosition.y, 1);
                 float angle = UtilMethods.getAngle(transform.position, Camera.main.ScreenToWorldPoint(Input.mousePosition));
-                float pAngleChange = 57.29578f * angle * -1;
+                float pAngleChange = Mathf.Rad2Deg * angle * -1;
                 transform.localRotation = Quaternion.Euler(0f, 0f, pAngleChange);
                 setSubGunRotation();
             }

@@ -99,8 +99,7 @@ public class RandomMovement : MonoBehaviour
 		// An empty path fails here.
 		float angle = UtilMethods.getAngle((Vector2)this.path[(int)(this.currentPathPercentage * (float)(this.pathSize - 1))].position, (Vector2)base.transform.position);
 		// Radians to degrees.
-		float num = 57.29578f * angle;
-		this.lastAngle = num;
+		this.lastAngle = Mathf.Rad2Deg * angle;
 	}
 
 	public void Move()

@@ -91,11 +91,10 @@ public class RandomMovementBar : MonoBehaviour
 
 	private void calculateStartingRotation()
 	{
-		// Nearest waypoint index, e.g. fraction 0.5 over 5 points gives index 2; 57.29578 then
-		// converts radians to degrees.
+		// Nearest waypoint index, e.g. fraction 0.5 over 5 points gives index 2; the angle is
+		// then turned from radians to degrees.
 		float angle = UtilMethods.getAngle((Vector2)this.path[(int)(this.currentPathPercentage * (float)(this.pathSize - 1))].position, (Vector2)base.transform.position);
-		float num = 57.29578f * angle;
-		this.lastAngle = num;
+		this.lastAngle = Mathf.Rad2Deg * angle;
 	}
 
 	public void Move()
