@@ -8,7 +8,7 @@ public class AlphaAnimatorScript : MonoBehaviour
 
     private void Start()
     {
-        this.baseSprite = (base.transform as Transform).GetComponent<tk2dSprite>();
+        this.baseSprite = base.transform.GetComponent<tk2dSprite>();
     }
 
     private void Update()

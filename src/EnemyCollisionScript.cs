@@ -42,7 +42,6 @@ public class EnemyCollisionScript : MonoBehaviour
         // Cleared again when the blast animation completes or the kill coroutine runs.
         Constant.isFiringUser = true;
         
-        EnemyBO enemy=(EnemyBO) this.gameObject.GetComponent<EnemyBO>();
         int currentHealth=this.gameObject.GetComponent<EnemyBO>().getEnemyCurrentHealth();
         
         // The flash starts before damage is applied, so even the killing shot blinks.
@@ -364,8 +363,7 @@ public class EnemyCollisionScript : MonoBehaviour
         
         if(this.gameObject.GetComponent<EnemyBO>().type.Equals(Constant.EnemyType.CAR))
         {
-            GameObject temp = null;
-            StartCoroutine(blinkTile(this.gameObject, temp));
+            StartCoroutine(blinkTile(this.gameObject, null));
         }
         if(this.gameObject.GetComponent<EnemyBO>().type.Equals(Constant.EnemyType.BIKER))
         {

@@ -180,7 +180,7 @@ public class EnemySpawnerScriptCSS : MonoBehaviour
         {
             case Constant.EnemyType.BIKER:
             {
-                var temp = (BikeScript)ObjectPool.Spawn<BikeScript>(bikeEnemy);
+                var temp = ObjectPool.Spawn<BikeScript>(bikeEnemy);
                 return temp.gameObject;
             }
             case Constant.EnemyType.CAR:

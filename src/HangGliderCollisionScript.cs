@@ -21,7 +21,7 @@ public class HangGliderCollisionScript : MonoBehaviour {
 
 	void OnTriggerEnter(Collider collision)
 	{
-		Bullet bulletObj =	(Bullet)collision.GetComponent<Bullet>();
+		Bullet bulletObj =	collision.GetComponent<Bullet>();
 		if(bulletObj != null){
 			Constant.hangGliderCount++;
 			// gainedCash is set only further down, when the collider carries a HangGlider, so a

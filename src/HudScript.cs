@@ -162,7 +162,6 @@ public class HUDScript : MonoBehaviour {
 			bulletsRefillButton.audio.Play();
 			bulletsRefillButton.SetActive(false);
 		}
-		int	counterBullet = 0;
 		Constant.enableBulletAnimation = false;
 		Constant.isBulletsRefilled = true;
 		// A refill always sets exactly 5 bullets, not adding to the remainder, and resets the
@@ -173,7 +172,7 @@ public class HUDScript : MonoBehaviour {
 			txtBullets.text = "x "+ Constant.totalBullets;
 		}
 		if(GameObject.Find("topCenter") != null ){
-			GameObject.Find("topCenter").gameObject.GetComponent<PlayerControlScript>().counterBullet = counterBullet;
+			GameObject.Find("topCenter").gameObject.GetComponent<PlayerControlScript>().counterBullet = 0;
 			GameObject.Find("topCenter").gameObject.GetComponent<PlayerControlScript>().startScaleDown();
 		}
 		Constant.Current_Scene = Constant.Scenes.Gameplay;

@@ -134,7 +134,7 @@ public class HunterMissileMovementScript : MonoBehaviour {
 		Vector3 hashDirection = new Vector3(0,0,degreeAngle);
 		// Rotation time grows by 0.4 s per 45 degrees: 100 degrees takes 1.2 s; 360 or more falls
 		// back to 1 s.
-		float hashTime = setTime(degreeAngle)/1;
+		float hashTime = setTime(degreeAngle);
 		if(this.gameObject != null) {
 			Hashtable hash = new Hashtable();
 			hash.Add("rotation",hashDirection);

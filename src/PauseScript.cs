@@ -139,7 +139,6 @@ public class PauseScript : MonoBehaviour {
             // The counter is reset to 0 while the total is set to 5; FireBullet allows maxBullets
             // minus counterBullet shots, so the real number allowed depends on maxBullets, not on
             // this 5.
-            int counterBullet = 0;
             Constant.isBulletsRefilled = true;
             Constant.totalBullets = 5;
 
@@ -147,7 +146,7 @@ public class PauseScript : MonoBehaviour {
             bulletText.text = "x" + Constant.totalBullets;
 
             Debug.Log("Going to update text from refillbullets pause script. total bullets are : " + Constant.totalBullets);
-            GameObject.Find("topCenter").gameObject.GetComponent<PlayerControlScript>().counterBullet = counterBullet;
+            GameObject.Find("topCenter").gameObject.GetComponent<PlayerControlScript>().counterBullet = 0;
             // Shrinks the refill button back to normal scale after it was pulsing to draw
             // attention.
             GameObject.Find("topCenter").gameObject.GetComponent<PlayerControlScript>().startScaleDown();

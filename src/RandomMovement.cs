@@ -33,7 +33,7 @@ public class RandomMovement : MonoBehaviour
 
 	private float currentPathPercentage;
 
-	private UnityEngine.Transform[] path;
+	private Transform[] path;
 
 	private int pathSize;
 
@@ -97,7 +97,7 @@ public class RandomMovement : MonoBehaviour
 	{
 		// Picks the waypoint nearest the current fraction, e.g. 0.5 with 5 points gives index 2.
 		// An empty path fails here.
-		float angle = UtilMethods.getAngle((Vector2)this.path[(int)(this.currentPathPercentage * (float)(this.pathSize - 1))].position, (Vector2)base.transform.position);
+		float angle = UtilMethods.getAngle(this.path[(int)(this.currentPathPercentage * (this.pathSize - 1))].position, base.transform.position);
 		// Radians to degrees.
 		this.lastAngle = Mathf.Rad2Deg * angle;
 	}
@@ -115,12 +115,12 @@ public class RandomMovement : MonoBehaviour
 			{
 				// Looping paths repeat child 0 at the end so the curve closes on its start.
 				this.pathSize = this.source.transform.childCount + 1;
-				this.path = new UnityEngine.Transform[this.pathSize];
+				this.path = new Transform[this.pathSize];
 			}
 			else
 			{
 				this.pathSize = this.source.transform.childCount;
-				this.path = new UnityEngine.Transform[this.pathSize];
+				this.path = new Transform[this.pathSize];
 			}
 			for (int i = 0; i < this.source.transform.childCount; i++)
 			{
@@ -175,6 +175,5 @@ public class RandomMovement : MonoBehaviour
 				MainMenuScript.OnDoorClosed();
 			}
 		}
-		yield break;
 	}
 }

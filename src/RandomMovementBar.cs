@@ -36,7 +36,7 @@ public class RandomMovementBar : MonoBehaviour
 
 	private float currentPathPercentage;
 
-	private UnityEngine.Transform[] path;
+	private Transform[] path;
 
 	private int pathSize;
 
@@ -93,7 +93,7 @@ public class RandomMovementBar : MonoBehaviour
 	{
 		// Nearest waypoint index, e.g. fraction 0.5 over 5 points gives index 2; the angle is
 		// then turned from radians to degrees.
-		float angle = UtilMethods.getAngle((Vector2)this.path[(int)(this.currentPathPercentage * (float)(this.pathSize - 1))].position, (Vector2)base.transform.position);
+		float angle = UtilMethods.getAngle(this.path[(int)(this.currentPathPercentage * (this.pathSize - 1))].position, base.transform.position);
 		this.lastAngle = Mathf.Rad2Deg * angle;
 	}
 
@@ -110,12 +110,12 @@ public class RandomMovementBar : MonoBehaviour
 			{
 				// Looping repeats child 0 at the end to close the path.
 				this.pathSize = this.source.transform.childCount + 1;
-				this.path = new UnityEngine.Transform[this.pathSize];
+				this.path = new Transform[this.pathSize];
 			}
 			else
 			{
 				this.pathSize = this.source.transform.childCount;
-				this.path = new UnityEngine.Transform[this.pathSize];
+				this.path = new Transform[this.pathSize];
 			}
 			for (int i = 0; i < this.source.transform.childCount; i++)
 			{
@@ -169,6 +169,5 @@ public class RandomMovementBar : MonoBehaviour
 				MainMenuScript.OnDoorClosed();
 			}
 		}
-		yield break;
 	}
 }
