@@ -42,8 +42,8 @@ public class HangGliderCollisionScript : MonoBehaviour {
 			}
 		}
 
-		HangGlider newAirplane = collision.GetComponent<HangGlider>();
-		if(newAirplane != null)
+		HangGlider hangGlider = collision.GetComponent<HangGlider>();
+		if(hangGlider != null)
 		{
 			gainedCash = collision.GetComponent<HangGlider>().cashGained;
 		}

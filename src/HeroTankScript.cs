@@ -91,11 +91,11 @@ public class HeroTankScript : MonoBehaviour
 			counterBullet++;
 			//The position of the circle being instantiated  
 			Vector3 positionToInstantiate =	gameObject.transform.GetChild(0).position;  
-			Bullet B	=	ObjectPool.Spawn<Bullet>(BulletPrefab,positionToInstantiate,transform.rotation); 
-			B.resetBullet();
+			Bullet bullet	=	ObjectPool.Spawn<Bullet>(BulletPrefab,positionToInstantiate,transform.rotation); 
+			bullet.resetBullet();
 			// The impulse points from the tank centre toward its first child, the muzzle, so the
 			// bullet flies along the barrel.
-			B.gameObject.rigidbody.AddForce((positionToInstantiate - transform.position).normalized*BULLETSPEED, ForceMode.Impulse);
+			bullet.gameObject.rigidbody.AddForce((positionToInstantiate - transform.position).normalized*BULLETSPEED, ForceMode.Impulse);
 		}
 		else
 		{

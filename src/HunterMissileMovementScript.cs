@@ -141,7 +141,7 @@ public class HunterMissileMovementScript : MonoBehaviour {
 			hash.Add("time",hashTime);
 			hash.Add("oncompletetarget",gameObject);
 			// iTween calls this back by name on the missile itself, which then starts tracking.
-			hash.Add("oncomplete","onDoorOpenCloseComplete");
+			hash.Add("oncomplete","onRotationComplete");
 			iTween.RotateTo(gameObject,hash);
 		}
 	}
@@ -159,7 +159,7 @@ public class HunterMissileMovementScript : MonoBehaviour {
 		
 	}
 		
-	private void onDoorOpenCloseComplete(){
+	private void onRotationComplete(){
 		// startDelay is never assigned here, so tracking starts with its default of 0.
 		Invoke("startTrackShot",startDelay);
 	}

@@ -299,14 +299,14 @@ public class LevelCompleteScript : MonoBehaviour {
 	public void playAnimation(){
 		
 		Vector3 amt = new Vector3(-45,50,-1f);
-		Hashtable DoorOpenClose = new Hashtable ();
-		DoorOpenClose.Add ("position", amt);
-		DoorOpenClose.Add ("time", 1);
-		DoorOpenClose.Add ("oncompletetarget", gameObject);
-		DoorOpenClose.Add ("oncomplete", "onDoorOpenCloseComplete");
-		DoorOpenClose.Add ("islocal", true);
-		DoorOpenClose.Add ("easetype", iTween.EaseType.easeOutBounce);
-		iTween.MoveTo (Details, DoorOpenClose);
+		Hashtable tweenParams = new Hashtable ();
+		tweenParams.Add ("position", amt);
+		tweenParams.Add ("time", 1);
+		tweenParams.Add ("oncompletetarget", gameObject);
+		tweenParams.Add ("oncomplete", "onDetailsAnimationComplete");
+		tweenParams.Add ("islocal", true);
+		tweenParams.Add ("easetype", iTween.EaseType.easeOutBounce);
+		iTween.MoveTo (Details, tweenParams);
 
 	}
 
@@ -314,17 +314,17 @@ public class LevelCompleteScript : MonoBehaviour {
 	/// Sets itself as the oncomplete callback, so the punch rotation repeats for as long as the
 	/// object lives.
 	/// </summary>
-	void onDoorOpenCloseComplete () {
+	void onDetailsAnimationComplete () {
 		Vector3 amt = new Vector3(-45,50,-1f);
-		Hashtable DoorOpenClose = new Hashtable ();
-		DoorOpenClose.Add ("amount", amt);
-		DoorOpenClose.Add ("time", 1);
-		DoorOpenClose.Add ("oncompletetarget", gameObject);
-		DoorOpenClose.Add ("oncomplete", "onDoorOpenCloseComplete");
-		DoorOpenClose.Add ("islocal", true);
-		DoorOpenClose.Add ("easetype", iTween.EaseType.easeOutBounce);
+		Hashtable tweenParams = new Hashtable ();
+		tweenParams.Add ("amount", amt);
+		tweenParams.Add ("time", 1);
+		tweenParams.Add ("oncompletetarget", gameObject);
+		tweenParams.Add ("oncomplete", "onDetailsAnimationComplete");
+		tweenParams.Add ("islocal", true);
+		tweenParams.Add ("easetype", iTween.EaseType.easeOutBounce);
 
-		iTween.PunchRotation(Details,DoorOpenClose);
+		iTween.PunchRotation(Details,tweenParams);
 
 
 	}

@@ -20,7 +20,7 @@ public class LevelLoad : MonoBehaviour {
 	private GameObject LeveltoUnlock;
 	
 	
-	private float DOOR_OPEN_CLOSE_TIME = 0.5f;
+	private float PAGE_MOVE_TIME = 0.5f;
 
 	private float startPos;
 
@@ -120,7 +120,7 @@ public class LevelLoad : MonoBehaviour {
 				NextBackButton.transform.collider.enabled = false;
 				// The collider stays off until DoneAnimation turns it back on, so the button
 				// cannot fire mid-tween.
-				iTween.MoveTo(LevelUpTo10,iTween.Hash("position",new Vector3(-779.5649f,0,-5.56f),"islocal", true, "time", DOOR_OPEN_CLOSE_TIME, "oncomplete", "DoneAnimation","oncompletetarget", gameObject,"oncompleteparams", LevelUpTo10));
+				iTween.MoveTo(LevelUpTo10,iTween.Hash("position",new Vector3(-779.5649f,0,-5.56f),"islocal", true, "time", PAGE_MOVE_TIME, "oncomplete", "DoneAnimation","oncompletetarget", gameObject,"oncompleteparams", LevelUpTo10));
 				LevelUpTo20.SetActive(true);
 				NextBackButton.transform.localRotation = Quaternion.Euler(new Vector3(0,180,0));
 				current = 2;
@@ -142,7 +142,7 @@ public class LevelLoad : MonoBehaviour {
 		case 2:
 			isAnimationComplete = false;
 			NextBackButton.transform.collider.enabled = false;
-			iTween.MoveTo(LevelUpTo20,iTween.Hash("position",new Vector3(779.5649f,0,-5.56f),"islocal", true, "time", DOOR_OPEN_CLOSE_TIME, "oncomplete", "DoneAnimation","oncompletetarget", gameObject,"oncompleteparams", LevelUpTo20));
+			iTween.MoveTo(LevelUpTo20,iTween.Hash("position",new Vector3(779.5649f,0,-5.56f),"islocal", true, "time", PAGE_MOVE_TIME, "oncomplete", "DoneAnimation","oncompletetarget", gameObject,"oncompleteparams", LevelUpTo20));
 			LevelUpTo10.SetActive(true);
 			NextBackButton.transform.localRotation = Quaternion.Euler(new Vector3(0,0,0));
 			current = current-1;
@@ -158,12 +158,12 @@ public class LevelLoad : MonoBehaviour {
 	/// <summary>
 	/// Hides the page that moved out and puts it back at the first page's start position.
 	/// </summary>
-	void DoneAnimation(GameObject In){
+	void DoneAnimation(GameObject page){
 		NextBackButton.transform.collider.enabled = true;
 		print("Completed");
 		isAnimationComplete = true;
-		In.SetActive(false);
-		In.transform.position = Pos10;
+		page.SetActive(false);
+		page.transform.position = Pos10;
 	}
 
 	public void backForLevelMenuPressed() {

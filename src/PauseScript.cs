@@ -33,12 +33,12 @@ public class PauseScript : MonoBehaviour {
 
         // Picks the hunter button by name among every object tagged "Button"; if none matches,
         // hunterButton stays null.
-        GameObject[] button = GameObject.FindGameObjectsWithTag("Button");
-        foreach (GameObject m_button in button)
+        GameObject[] buttons = GameObject.FindGameObjectsWithTag("Button");
+        foreach (GameObject button in buttons)
         {
-            if(m_button.name.Equals("btnHunter"))
+            if(button.name.Equals("btnHunter"))
             {
-                hunterButton = m_button;
+                hunterButton = button;
                 break;
             }
         }

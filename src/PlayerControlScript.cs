@@ -31,7 +31,7 @@ public class PlayerControlScript : TouchHandler
     [SerializeField]
     private GameObject bulletsRefillButton;
 
-    private GameObject touchedGameObjects;
+    private GameObject touchedGameObject;
     private HUDScript mHud;
 
     public float pAngleChangeCluster;
@@ -158,9 +158,9 @@ public class PlayerControlScript : TouchHandler
         // The eye sprite changes even when paused, but aiming does not.
         if (Constant.isGamePaused) return;
 
-        touchedGameObjects = GetTouchedGameObj(tapPosition);
+        touchedGameObject = GetTouchedGameObj(tapPosition);
         // Touches on buttons are not used for aiming.
-        if (touchedGameObjects != null && UtilMethods.checkTag(touchedGameObjects, "Button"))
+        if (touchedGameObject != null && UtilMethods.checkTag(touchedGameObject, "Button"))
         {
             return;
         }
@@ -173,8 +173,8 @@ public class PlayerControlScript : TouchHandler
     {
         if (Constant.isGamePaused) return;
         GameObject.Find("HeroEye").GetComponent<tk2dSprite>().SetSprite("eye_02");
-        touchedGameObjects = GetTouchedGameObj(tapPosition);
-        if (touchedGameObjects != null && UtilMethods.checkTag(touchedGameObjects, "Button"))
+        touchedGameObject = GetTouchedGameObj(tapPosition);
+        if (touchedGameObject != null && UtilMethods.checkTag(touchedGameObject, "Button"))
         {
             return;
         }
@@ -188,8 +188,8 @@ public class PlayerControlScript : TouchHandler
         {
             GameObject.Find("HeroEye").GetComponent<tk2dSprite>().SetSprite("eye_03");
             if (Constant.isGamePaused) return;
-            touchedGameObjects = GetTouchedGameObj(tapPosition);
-            if (touchedGameObjects != null && UtilMethods.checkTag(touchedGameObjects, "Button"))
+            touchedGameObject = GetTouchedGameObj(tapPosition);
+            if (touchedGameObject != null && UtilMethods.checkTag(touchedGameObject, "Button"))
             {
                 return;
             }
@@ -205,8 +205,8 @@ public class PlayerControlScript : TouchHandler
                 // stay drawn in front of the mirrored body.
                 transform.FindChild("2RedLight").localPosition = new Vector3(33.76321f, 6.067825f, -5f);
                 transform.parent.localRotation = Quaternion.Euler(0, 0, 0);
-                GameObject temp = transform.parent.FindChild("Body").FindChild("HeroEye").gameObject;
-                temp.transform.localPosition = new Vector3((temp.transform.localPosition.x), temp.transform.localPosition.y, -2);
+                GameObject heroEye = transform.parent.FindChild("Body").FindChild("HeroEye").gameObject;
+                heroEye.transform.localPosition = new Vector3(heroEye.transform.localPosition.x, heroEye.transform.localPosition.y, -2);
                 float angle = UtilMethods.getAngle(Camera.main.ScreenToWorldPoint(Input.mousePosition), transform.position);
                 // Radians to degrees; for example 0.5 rad gives about 28.6 degrees.
                 float pAngleChange = Mathf.Rad2Deg * angle;
@@ -217,8 +217,8 @@ public class PlayerControlScript : TouchHandler
             {
                 transform.FindChild("2RedLight").localPosition = new Vector3(33.76321f, 6.067825f, 5f);
                 transform.parent.localRotation = Quaternion.Euler(0, 180, 0);
-                GameObject temp = transform.parent.FindChild("Body").FindChild("HeroEye").gameObject;
-                temp.transform.localPosition = new Vector3((temp.transform.localPosition.x), temp.transform.localPosition.y, 1);
+                GameObject heroEye = transform.parent.FindChild("Body").FindChild("HeroEye").gameObject;
+                heroEye.transform.localPosition = new Vector3(heroEye.transform.localPosition.x, heroEye.transform.localPosition.y, 1);
                 float angle = UtilMethods.getAngle(transform.position, Camera.main.ScreenToWorldPoint(Input.mousePosition));
                 float pAngleChange = Mathf.Rad2Deg * angle * -1;
                 transform.localRotation = Quaternion.Euler(0f, 0f, pAngleChange);
@@ -240,9 +240,9 @@ public class PlayerControlScript : TouchHandler
 
                 Vector3 pos = new Vector3(hunter.transform.position.x, hunter.transform.position.y, -20);
                 // Hunter missiles are always spawned at z -20, no matter which bullets are left.
-                HunterMissileMovementScript ah = ObjectPool.Spawn<HunterMissileMovementScript>(HunterPrefab, pos, base.transform.rotation);
+                HunterMissileMovementScript missile = ObjectPool.Spawn<HunterMissileMovementScript>(HunterPrefab, pos, base.transform.rotation);
 
-                ah.gameObject.rigidbody.AddForce(forceForward * 100f, ForceMode.Impulse);
+                missile.gameObject.rigidbody.AddForce(forceForward * 100f, ForceMode.Impulse);
 
                 SmokeAnimator.gameObject.SetActive(true);
                 SmokeAnimator.audio.Play();
@@ -303,12 +303,12 @@ public class PlayerControlScript : TouchHandler
                 Vector3 forceForward = new Vector3(forward.x, forward.y, 0);
 
                 Vector3 pos = new Vector3(hunter.transform.position.x, hunter.transform.position.y, -20);
-                HunterMissileMovementScript ah = ObjectPool.Spawn<HunterMissileMovementScript>(HunterPrefab, pos, base.transform.rotation);
+                HunterMissileMovementScript missile = ObjectPool.Spawn<HunterMissileMovementScript>(HunterPrefab, pos, base.transform.rotation);
 
                 // A weak launch push; movement stays off until ActivateHunter runs one second
                 // later.
-                ah.gameObject.rigidbody.AddForce(forceForward * 25f, ForceMode.Impulse);
-                tempHunter = ah.gameObject;
+                missile.gameObject.rigidbody.AddForce(forceForward * 25f, ForceMode.Impulse);
+                tempHunter = missile.gameObject;
                 Invoke("ActivateHunter", HUNTER_START_DELAY);
                 mHud.consumeAndUpdateHunterDetails();
             }
@@ -334,8 +334,8 @@ public class PlayerControlScript : TouchHandler
             // remain.
             if (GPScript.isLevelComplete) return;
 
-            GameObject[] gameObject = GameObject.FindGameObjectsWithTag("Bullet");
-            if (gameObject.Length == 0)
+            GameObject[] bullets = GameObject.FindGameObjectsWithTag("Bullet");
+            if (bullets.Length == 0)
             {
                 print("no bullets");
                 if (GPScript.getTotalEnemies() != 0)

@@ -320,30 +320,30 @@ public class PreferenceManager {
 	/// Writes seven keys made from the given prefix, e.g. "RATE_OF_FIRE" + "MAX_LEVEL";
 	/// getValuesForUpgrades must use the same suffixes, including the "CUREENT_LEVEL" spelling.
 	/// </summary>
-	private static void setValuesForUpgrades(UpgradeItemsBO gernadeBO, string prefrenceValue)
+	private static void setValuesForUpgrades(UpgradeItemsBO upgradeBO, string prefrenceValue)
 	{
-		PlayerPrefs.SetInt (prefrenceValue + "DEFAULT_COINS", gernadeBO.getDefaultCoins ());
-		PlayerPrefs.SetInt (prefrenceValue + "REQUIRED_COINS", gernadeBO.getRequiredCoins ());
-		PlayerPrefs.SetInt (prefrenceValue + "CUREENT_LEVEL", gernadeBO.getCurrentLevel ());
-		PlayerPrefs.SetInt (prefrenceValue + "MAX_LEVEL", gernadeBO.getMaxLevel ());
-		PlayerPrefs.SetInt (prefrenceValue + "VALUE_TO_UPDATE", gernadeBO.getValueToUpdate ());
-		PlayerPrefs.SetInt (prefrenceValue + "DEFAULT_VALUE", gernadeBO.getDefaultValue ());
-		PlayerPrefs.SetInt (prefrenceValue + "CURRENT_VALUE", gernadeBO.getCurrentValue ());
+		PlayerPrefs.SetInt (prefrenceValue + "DEFAULT_COINS", upgradeBO.getDefaultCoins ());
+		PlayerPrefs.SetInt (prefrenceValue + "REQUIRED_COINS", upgradeBO.getRequiredCoins ());
+		PlayerPrefs.SetInt (prefrenceValue + "CUREENT_LEVEL", upgradeBO.getCurrentLevel ());
+		PlayerPrefs.SetInt (prefrenceValue + "MAX_LEVEL", upgradeBO.getMaxLevel ());
+		PlayerPrefs.SetInt (prefrenceValue + "VALUE_TO_UPDATE", upgradeBO.getValueToUpdate ());
+		PlayerPrefs.SetInt (prefrenceValue + "DEFAULT_VALUE", upgradeBO.getDefaultValue ());
+		PlayerPrefs.SetInt (prefrenceValue + "CURRENT_VALUE", upgradeBO.getCurrentValue ());
 	}
 
 	private static UpgradeItemsBO getValuesForUpgrades(string prefrenceValue)
 	{
 		// Keys that were never written read as 0, so an unsaved upgrade comes back with every
 		// field at 0.
-		UpgradeItemsBO gerandeBO = new UpgradeItemsBO ();
-		gerandeBO.setDefaultCoins (PlayerPrefs.GetInt (prefrenceValue + "DEFAULT_COINS"));
-		gerandeBO.setRequiredCoins (PlayerPrefs.GetInt (prefrenceValue + "REQUIRED_COINS"));
-		gerandeBO.setCurrentLevel (PlayerPrefs.GetInt (prefrenceValue + "CUREENT_LEVEL"));
-		gerandeBO.setMaxLevel (PlayerPrefs.GetInt (prefrenceValue + "MAX_LEVEL"));
-		gerandeBO.setValueToUpdate (PlayerPrefs.GetInt (prefrenceValue + "VALUE_TO_UPDATE"));
-		gerandeBO.setDefaultValue (PlayerPrefs.GetInt (prefrenceValue + "DEFAULT_VALUE"));
-		gerandeBO.setCurrentValue (PlayerPrefs.GetInt (prefrenceValue + "CURRENT_VALUE"));
-		return gerandeBO;
+		UpgradeItemsBO upgradeBO = new UpgradeItemsBO ();
+		upgradeBO.setDefaultCoins (PlayerPrefs.GetInt (prefrenceValue + "DEFAULT_COINS"));
+		upgradeBO.setRequiredCoins (PlayerPrefs.GetInt (prefrenceValue + "REQUIRED_COINS"));
+		upgradeBO.setCurrentLevel (PlayerPrefs.GetInt (prefrenceValue + "CUREENT_LEVEL"));
+		upgradeBO.setMaxLevel (PlayerPrefs.GetInt (prefrenceValue + "MAX_LEVEL"));
+		upgradeBO.setValueToUpdate (PlayerPrefs.GetInt (prefrenceValue + "VALUE_TO_UPDATE"));
+		upgradeBO.setDefaultValue (PlayerPrefs.GetInt (prefrenceValue + "DEFAULT_VALUE"));
+		upgradeBO.setCurrentValue (PlayerPrefs.GetInt (prefrenceValue + "CURRENT_VALUE"));
+		return upgradeBO;
 	}
 
 	public static void setGernadeDamage(UpgradeItemsBO gernadeBO)
@@ -366,9 +366,9 @@ public class PreferenceManager {
 		return getValuesForUpgrades (SharedPreference.MAX_GERNADE_PAYLOAD);
 	}
 
-	public static void setRateOfFire(UpgradeItemsBO gernadeBO)
+	public static void setRateOfFire(UpgradeItemsBO upgradeBO)
 	{
-		setValuesForUpgrades (gernadeBO,SharedPreference.RATE_OF_FIRE);
+		setValuesForUpgrades (upgradeBO,SharedPreference.RATE_OF_FIRE);
 	}
 	
 	public static UpgradeItemsBO getRateOfFire()
@@ -376,9 +376,9 @@ public class PreferenceManager {
 		return getValuesForUpgrades (SharedPreference.RATE_OF_FIRE);
 	}
 
-	public static void setBulletDamage(UpgradeItemsBO gernadeBO)
+	public static void setBulletDamage(UpgradeItemsBO upgradeBO)
 	{
-		setValuesForUpgrades (gernadeBO,SharedPreference.BULLET_DAMAGE);
+		setValuesForUpgrades (upgradeBO,SharedPreference.BULLET_DAMAGE);
 	}
 	
 	public static UpgradeItemsBO getBulletDamage()
@@ -386,9 +386,9 @@ public class PreferenceManager {
 		return getValuesForUpgrades (SharedPreference.BULLET_DAMAGE);
 	}
 
-	public static void setTrainHealthUpgrade(UpgradeItemsBO gernadeBO)
+	public static void setTrainHealthUpgrade(UpgradeItemsBO upgradeBO)
 	{
-		setValuesForUpgrades (gernadeBO,SharedPreference.TRAIN_HEALTH_UPGRADE);
+		setValuesForUpgrades (upgradeBO,SharedPreference.TRAIN_HEALTH_UPGRADE);
 	}
 	
 	public static UpgradeItemsBO getTrainHealthUpgrade()

@@ -40,7 +40,7 @@ public class SelectEpisode : MonoBehaviour {
 	/// </summary>
 	private int[] spriteIds =new int[] {0,12,17,16,18}; 
 
-	private float[,] array;
+	private float[,] slotPositions;
 	
 	// Use this for initialization
 	void Start () {
@@ -54,7 +54,7 @@ public class SelectEpisode : MonoBehaviour {
 		
 		// One row per visible slot: x, y and a depth of -0.3 for the side slots or -2 for the
 		// middle slot.
-		array = new float[,]{
+		slotPositions = new float[,]{
 			{Episode[0].transform.localPosition.x,Episode[0].transform.localPosition.y,-0.3f},
 			{Episode[1].transform.localPosition.x,Episode[1].transform.localPosition.y,-2},
 			{Episode[2].transform.localPosition.x,Episode[2].transform.localPosition.y,-0.3f}
@@ -694,7 +694,7 @@ public class SelectEpisode : MonoBehaviour {
 	/// </summary>
 	private void GetPositions () 
 	{
-				array	= new float[,]{				
+				slotPositions	= new float[,]{				
 				{Episode[0].transform.localPosition.x,Episode[0].transform.localPosition.y,Episode[0].transform.localPosition.z},
 				{Episode[1].transform.localPosition.x,Episode[1].transform.localPosition.y,Episode[1].transform.localPosition.z},
 				{Episode[2].transform.localPosition.x,Episode[2].transform.localPosition.y,Episode[2].transform.localPosition.z}   

@@ -29,9 +29,9 @@ public class UtilMethods {
 	
 	}
 
-	public static bool checkTag(GameObject objectArray,string pTag) 
+	public static bool checkTag(GameObject taggedObject,string pTag) 
 	{
-		if (objectArray.tag.Contains (pTag))
+		if (taggedObject.tag.Contains (pTag))
 			return true; 
 		
 		return false;
